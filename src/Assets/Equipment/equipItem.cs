@@ -1,0 +1,233 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Pathfinding.Serialization.JsonFx;
+using System;
+
+public class equipItem : MonoBehaviour {
+	public string[] note;
+	public byte type;
+	public GameObject referensiTombol;
+	public Sprite[] objectSprite;
+	public GameObject playerObject;
+	private GameObject barangDagangan;
+	private Component[] haha;
+	private Component[] josuke;
+	private eId barangDaganganId;
+	private int mySprite;
+	[HideInInspector]
+	public bool valueMy;
+	[HideInInspector]
+	public GameObject equipSummon;
+	private GameObject dioBrando;
+	//json
+	private Dictionary<string, object> dict;
+	private Dictionary<string, object>.Enumerator target;
+	private string leon;
+	private string joestar;
+	//audittombol
+	private GameObject parentOfGame;
+	private bool opendeal;
+	void Start () {
+		if(nydusworm.scrEquipItem){
+			restart();
+		}
+	}
+	public void restart(){
+		if(nydusworm.scrEquipItem && type == nydusworm.tpEquipItem){
+			if(nydusworm.scrEquipItemAuditTombol){
+				parentOfGame = this.gameObject.transform.parent.gameObject;
+				if(nydusworm.scrEquipItemAuditTombol){
+					Debug.Log("parentOfGame "+parentOfGame.name);
+				}
+			}
+			setvalueItem(valueMy);
+			barangDagangan = referensiTombol.GetComponent<scoreMode>().barangYangDijual;
+			barangDaganganId = referensiTombol.GetComponent<scoreMode>().getBarangYangDijualeID();
+			if(nydusworm.scrEquipItem){
+			}
+		}
+	}
+	void Update () {
+		
+	}
+	public void setvalueItem(bool valueMyX){
+		if(nydusworm.scrEquipItem){
+			valueMy = valueMyX;
+			renderSprite(valueMy);
+		}
+	}
+	private void renderSprite(bool valueMyX){
+		if(nydusworm.scrEquipItem){
+			if(valueMyX){
+				mySprite = 1;
+			}else{
+				mySprite = 0;
+			};
+			this.gameObject.GetComponent<SpriteRenderer>().sprite = objectSprite[mySprite];
+		}
+	}
+	public void liatinObjekBarangDagangan(bool valueMyX){
+		if(nydusworm.scrEquipItem){
+			dioBrando = nydusworm.getBocahParentStatic(haha,playerObject,barangDaganganId);
+			if(valueMy){
+				if(dioBrando!=null){
+					dioBrando.GetComponent<eId>().selfDestroy();	
+					equipSummon = null;
+				}
+			}else{
+				if(dioBrando==null){
+					equipSummon = GameObject.Instantiate(barangDagangan) as GameObject;
+					equipSummon.transform.parent = playerObject.transform;
+				}
+			}
+		}
+	}
+	private bool cekParent(){
+		if(nydusworm.scrEquipItem){
+			haha = playerObject.GetComponentsInChildren<Transform>();
+			for(int i=0;i<haha.Length;i++){
+				if(nydusworm.scrEquipItem){
+				}
+				if(haha[i].GetComponent<eId>()!=null){
+					if(nydusworm.scrEquipItem){
+					}
+					if(haha[i].GetComponent<eId>().name==barangDaganganId.name){
+						return true;
+					}
+				}
+			}
+		}
+		return false;
+	}
+	public string jsonValueCleaner(string leonK,string nanyainC,Dictionary<string, object>.Enumerator targetA,Dictionary<string, object> dictE){
+		dictE = JsonReader.Deserialize(leonK) as Dictionary<string, object>;
+		targetA = dictE.GetEnumerator();
+		if(nydusworm.scrJsonModeBannedUpdate){nydusworm.initDestroyer(dictE.Count);}
+		for(int i=0;i<dictE.Count;i++){
+			targetA.MoveNext();
+			if(nydusworm.scrEquipItem){
+			}
+			if(targetA.Current.Value as string == nanyainC){
+				if(nydusworm.scrJsonModeBannedUpdate){
+					string nilai = nydusworm.strKosongDoang;
+					nydusworm.updateDestroyer(targetA.Current.Value as string,nilai);
+				}
+			}
+		};
+		if(nydusworm.scrEquipItem){
+			nydusworm.commitDestroyer(dictE);
+		}
+		return leonK;
+	}
+	private void buang_value(string val){
+		leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+		leon = nydusworm.jsonValueCleaner(leon,val,target,dict);
+		if(nydusworm.scrEquipItem){
+			Debug.Log("Buang "+leon);
+		}
+		PlayerPrefs.SetString(nydusworm.strPlayerSetting,leon);
+		PlayerPrefs.Save();
+	}
+	private void acak_acakJson(bool valueMyX){
+		if(nydusworm.scrEquipItem){
+		}
+		opendeal = false;
+		if(PlayerPrefs.HasKey(nydusworm.strallPlayerItem)){
+			opendeal = true;
+		}
+		if(opendeal){
+			if (valueMyX) {
+				//buang json
+				if(nydusworm.scrEquipItem){
+				}
+				buang_value(barangDaganganId.name);
+			} else {
+				if(nydusworm.scrEquipItem){
+					//untuk save data
+					Debug.Log("Save");
+				}
+				for (int i =0; i < barangDaganganId.statusPlayer.Length; i++) {
+					if(nydusworm.scrEquipItem){
+					}
+					leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+					dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+					if(nydusworm.scrEquipItem){
+					}
+					joestar = barangDaganganId.statusPlayer [i];
+					if (dict [joestar] as string != nydusworm.strKosongDoang) {
+						buang_value (dict [joestar] as string);
+						if(nydusworm.scrEquipItem){
+						}
+					}
+				}
+				if(nydusworm.scrEquipItem){
+				}
+				for (int i =0; i < barangDaganganId.statusPlayer.Length; i++) {
+					leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+					dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+					target = dict.GetEnumerator ();
+					if(nydusworm.scrJsonModeBannedUpdate){nydusworm.initDestroyer(dict.Count);}
+					for (int ii = 0; ii < dict.Count; ii++) {
+						target.MoveNext ();
+						if(nydusworm.scrEquipItem){
+						}
+						if (target.Current.Key == barangDaganganId.statusPlayer [i]) {
+							if(nydusworm.scrJsonModeBannedUpdate){
+								string nilai = barangDaganganId.name;
+								nydusworm.updateDestroyer(target.Current.Key,nilai);
+								break;
+							}
+						}
+					}
+					dict = nydusworm.commitDestroyer(dict);
+					leon = JsonWriter.Serialize(dict);
+					PlayerPrefs.SetString(nydusworm.strPlayerSetting,leon);
+					PlayerPrefs.Save();
+				}
+				if(nydusworm.scrEquipItem){
+					Debug.Log ("Dancing  "+leon);
+				}
+			}
+		}
+	}
+	private void madoka_magica_auditEquip(){
+		if(nydusworm.scrEquipItemAuditTombol){
+		}
+		leon = PlayerPrefs.GetString (nydusworm.strPlayerSetting);
+		dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+		haha = playerObject.GetComponentsInChildren<Transform>();
+		for(int i=0;i<haha.Length;i++){
+			if(haha[i].GetComponent<eId>()!=null && !haha[i].GetComponent<eId>().isGhost){
+				for(int ii=0;ii<haha[i].GetComponent<eId>().statusPlayer.Length;ii++){
+					joestar = dict[haha[i].GetComponent<eId>().statusPlayer[ii]] as string;
+					if(joestar != haha[i].GetComponent<eId>().name){
+						if(nydusworm.scrEquipItemAuditTombol){
+							josuke = parentOfGame.GetComponentsInChildren<Transform>();
+							for(int iii=0;iii<josuke.Length;iii++){
+								if(josuke[iii].GetComponent<equipItem>()!=null && josuke[iii].GetComponent<equipItem>().barangDaganganId.name == haha[i].GetComponent<eId>().name){
+									josuke[iii].GetComponent<equipItem>().setvalueItem(true);
+								}
+							}
+						}
+						haha[i].GetComponent<eId>().selfDestroy();
+						break;
+					}
+				}
+			}
+		}
+	}
+	public void klikButton(){
+		if(nydusworm.scrEquipItem){
+			valueMy = !valueMy;
+			setvalueItem(valueMy);
+			liatinObjekBarangDagangan(valueMy);
+			acak_acakJson(valueMy);
+			madoka_magica_auditEquip();
+		}
+	}
+	void OnMouseDown(){
+		if(nydusworm.scrEquipItem){
+			klikButton();
+		}
+	}
+}

@@ -1,0 +1,247 @@
+using UnityEngine;
+using System.Net.Json;
+using Pathfinding.Serialization.JsonFx;
+using System.Collections.Generic;
+public class initPlayer : MonoBehaviour {
+	public byte type;
+	public GameObject TombolParent;
+	public GameObject character;
+	Component[] haha ;
+	teleport[] ts;
+	GameObject[] Honker;
+	Dictionary<string, object> dict;
+	string leon;
+	Dictionary<string, object>.Enumerator target;
+	// Use this for initialization
+	void Start () {
+		if (type == nydusworm.tpDefault) {
+			messHaters ();
+			octavia ();
+		}
+	}
+	void Update(){
+		
+	}
+
+	public void octavia(){
+		if (nydusworm.scrBuyEquipment) {//jikalau scrbuyequipment (isinya bolean ya) 
+			if (!PlayerPrefs.HasKey (nydusworm.strBuyItem)) {//jikalau strbuyitem belum tersimpan
+				dict = new Dictionary<string, object> ();
+				for (int i = 0; i < nydusworm.Equipment.Length; i++) {
+					if (nydusworm.Equipment [i].GetComponent<eId> () != null) {
+						dict.Add (nydusworm.Equipment [i].GetComponent<eId> ().name, string.Empty);
+					}
+				}
+				leon = JsonWriter.Serialize (dict);
+				PlayerPrefs.SetString (nydusworm.strBuyItem, leon);
+				PlayerPrefs.Save ();
+			}
+
+
+			string backweared = string.Empty;
+
+			if (nydusworm.scrButtonCSynch) {
+				dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
+				leon = JsonWriter.Serialize (dict);
+				backweared = leon;
+				Debug.Log ("strPlayerSetting " + leon );
+			}
+
+
+			if (nydusworm.scrBuyEquipment) {
+				dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strBuyItem)) as Dictionary<string, object>;
+
+				ts = TombolParent.GetComponentsInChildren <teleport> ();
+				target = dict.GetEnumerator ();
+				if (nydusworm.scrBuyEquipment) {
+					leon = JsonWriter.Serialize (dict);
+					Debug.Log ("leon0 " + leon);
+				}
+
+				for (int j = 0; j < dict.Count; j++) {
+					target.MoveNext ();
+					if (target.Current.Value as string == nydusworm.tpSold.ToString ()) {
+						if (target.Current.Value as string != string.Empty) {
+							for (int i = 0; i < ts.Length; i++) {
+								if (ts [i].gameObject.GetComponent<teleport> () != null) {
+									if (ts [i].gameObject.GetComponent<teleport> ().equipSummoner.GetComponent<eId> ().name == target.Current.Key) {
+										ts [i].gameObject.GetComponent<teleport> ().teleBuy ();
+									}
+								}
+
+
+							}
+						}
+					}
+				}
+				if (nydusworm.scrButtonCSynch) {
+					PlayerPrefs.SetString (nydusworm.strPlayerSetting, backweared);
+					PlayerPrefs.Save ();
+					dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
+					leon = JsonWriter.Serialize (dict);
+					Debug.Log ("strPlayerSettingAfter " + leon);
+
+					target = dict.GetEnumerator ();
+
+					if (nydusworm.scrButtonCSynch) {
+
+						for (int i = 0; i < Honker.Length; i++) {
+							if (Honker [i].active) {
+								Honker [i].GetComponent<teleport> ().reset ();
+							}
+						}
+						haha = character.GetComponentsInChildren<Transform> ();
+						for (int i = 0; i < haha.Length; i++) {
+							if (haha [i].GetComponent<eId> () != null) {
+								haha [i].GetComponent<eId> ().selfDestroy ();
+							}
+						}
+					}
+					if (nydusworm.scrButtonCSynch) {
+						PlayerPrefs.SetString (nydusworm.strPlayerSetting, backweared);
+						PlayerPrefs.Save ();
+						dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
+						leon = JsonWriter.Serialize (dict);
+						if (nydusworm.scrParentError) {
+							Debug.Log ("strPlayerSettingAfter " + leon);
+							Debug.Log ("LXL " + character.GetComponentsInChildren<Transform> ().Length);
+						}
+
+						target = dict.GetEnumerator ();
+
+							nydusworm.nuclearRush (dict, character, null);
+						
+
+
+						target = dict.GetEnumerator ();
+						for (int i = 0; i < dict.Count; i++) {
+							target.MoveNext ();
+							if (target.Current.Value as string != string.Empty) {//memilih pada item yg terpasang
+								for (int j = 0; j < Honker.Length; j++) {
+									if(Honker [j].active)
+									{
+										if (Honker [j].GetComponent<teleport> ().equipSummoner.GetComponent<eId> ().name == target.Current.Value as string) {
+											Honker [j].GetComponent<teleport> ().aktifkan ();//mengaktifkan tombol dimana item dibeli
+											break;
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				leon = JsonWriter.Serialize (dict);
+				if (nydusworm.scrButtonCSynch) {
+					dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
+					leon = JsonWriter.Serialize (dict);
+					target = dict.GetEnumerator ();
+				}
+			}
+
+
+		}
+    }
+	void messHaters(){
+		if (nydusworm.scrPlayerGenerator) {
+			getEquip ();
+		} 
+		if (nydusworm.scrPlayerUpdateIcon) {
+			getButtonActivator ();
+		}
+		
+		if (nydusworm.scrPlayerEquipmentTester) {
+			PlayerPrefs.DeleteAll ();
+		}
+		if(nydusworm.scrTouchMode){
+			if(!PlayerPrefs.HasKey(nydusworm.strPlayerSetting)){
+				Dictionary<string, object> testdict = new Dictionary<string, object>();
+				testdict.Add (nydusworm.strHead , string.Empty);
+				testdict.Add(nydusworm.strBody , string.Empty);
+				testdict.Add(nydusworm.strEffect , string.Empty);
+				testdict.Add(nydusworm.strAccessories , string.Empty);
+
+				string nyans = JsonWriter.Serialize(testdict);
+				
+				PlayerPrefs.SetString(nydusworm.strPlayerSetting,nyans);
+				PlayerPrefs.Save ();
+			}
+			
+		}
+		else if(nydusworm.scrPlayerEquipment){
+			
+			if(!PlayerPrefs.HasKey(nydusworm.strPlayerSetting)){
+				JsonObjectCollection Jclass = new JsonObjectCollection();
+				Jclass.Add (new JsonStringValue (nydusworm.strHead, string.Empty));
+				Jclass.Add (new JsonStringValue (nydusworm.strBody, string.Empty));
+				Jclass.Add (new JsonStringValue (nydusworm.strEffect, string.Empty));
+				Jclass.Add (new JsonStringValue (nydusworm.strAccessories, string.Empty));
+				
+				PlayerPrefs.SetString(nydusworm.strPlayerSetting,Jclass.ToString());
+				PlayerPrefs.Save ();
+			}
+			
+		}
+	}
+	void getButtonActivator(){
+		Honker = new GameObject[countObjectScreen ()];
+		addButton (Honker);
+		nydusworm.ButtonEquipment = Honker;
+	}
+	void getEquip(){
+		Honker = new GameObject[countEquip()];
+		addHonker (Honker);
+		nydusworm.Equipment = Honker;
+	}
+	void addHonker(GameObject[] Honker ){
+		int index = 0;
+		ts = TombolParent.GetComponentsInChildren <teleport> ();
+		for (int i = 0; i < ts.Length; i++) {
+			if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().type == nydusworm.tpBuy && ts [i].gameObject.GetComponent<teleport> ().equipSummoner != null) {
+				Honker [index] = ts [i].gameObject.GetComponent<teleport> ().equipSummoner;
+				index++;
+			}
+		}
+	}
+	void addButton(GameObject[] Honker ){
+		int index = 0;
+		ts = TombolParent.GetComponentsInChildren <teleport> ();
+		for (int i = 0; i < ts.Length; i++) {
+			if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().type == nydusworm.tpBuy && ts [i].gameObject.GetComponent<teleport> ().objectScreen != null) {
+				Honker [index] = ts [i].gameObject.GetComponent<teleport> ().objectScreen;
+				index++;
+			}
+		}
+	}
+	int countEquip(){
+		int index = 0;
+		ts = TombolParent.GetComponentsInChildren <teleport> ();
+		for (int i = 0; i < ts.Length; i++) {
+			if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().type == nydusworm.tpBuy && ts [i].gameObject.GetComponent<teleport> ().equipSummoner != null) {
+				index++;
+			}
+		}
+		
+		return index;
+	}
+	
+	
+	int countObjectScreen(){
+		int index = 0;
+		ts = TombolParent.GetComponentsInChildren <teleport> ();
+		for (int i = 0; i < ts.Length; i++) {
+			if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().type == nydusworm.tpBuy && ts [i].gameObject.GetComponent<teleport> ().objectScreen != null) {
+				index++;
+			}
+		}
+		return index;
+	}
+	
+	
+	class bizzare {
+		public int x;
+		public int y = 2;
+	};
+	
+	
+	
+}

@@ -1,0 +1,133 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+public class populateScore : MonoBehaviour
+{
+	public GameObject player;
+	public GameObject[] scene;
+	public GameObject respawn;
+	[HideInInspector]
+	public int score;
+	public TextMesh tm;
+	public byte type;
+	private float posisi;
+	private string cumi;
+	private Component[] haha;
+	private GameObject hahahaa;
+	private float oat;
+
+	public populateScore()
+	{
+	}
+
+	private void Start()
+	{
+		if (nydusworm.scrScoreMode)
+		{
+			if (this.tm != null)
+			{
+				this.cumi = this.tm.text;
+				this.tm.text = this.cumi + " " + this.score;
+			}
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	private void OnCollisionEnter2D(Collision2D coll)
+	{
+		if (this.type == nydusworm.tpDefault)
+		{
+			this.scoreMode(coll);
+		}
+		else if (this.type == nydusworm.tpDestroyer)
+		{
+			UnityEngine.Object.Destroy(coll.gameObject);
+		}
+	}
+
+	private void scoreMode(Collision2D coll)
+	{
+		if (nydusworm.scrScoreMode)
+		{
+			this.haha = coll.gameObject.GetComponentsInChildren<Component>();
+			this.posisi = 0f;
+			for (int i = 0; i < this.haha.Length; i++)
+			{
+				if (this.haha[i].tag == nydusworm.strScore)
+				{
+					if (this.posisi == 0f)
+					{
+						this.posisi = this.haha[i].gameObject.transform.localPosition.x;
+						this.hahahaa = this.haha[i].gameObject;
+					}
+					if (this.posisi < this.haha[i].gameObject.transform.localPosition.x)
+					{
+						this.hahahaa = this.haha[i].gameObject;
+						this.posisi = this.haha[i].gameObject.transform.localPosition.x;
+					}
+				}
+			}
+			UnityEngine.Object.Destroy(this.hahahaa);
+			this.score++;
+			if (this.tm != null)
+			{
+				this.tm.text = this.cumi + " " + this.score;
+			}
+			if (nydusworm.scrStoryScore)
+			{
+				this.hideMode();
+			}
+		}
+	}
+
+	private void hideMode()
+	{
+		this.oat = nydusworm.cekScore(this.score);
+		if (this.oat != -1f)
+		{
+			if (this.scene != null)
+			{
+				if (this.oat < (float)this.scene.Length)
+				{
+					if (this.scene[(int)this.oat] != null)
+					{
+						if (this.player != null)
+						{
+							this.player.active = false;
+						}
+						if (this.respawn != null)
+						{
+							this.respawn.active = false;
+						}
+						this.type = nydusworm.tpDestroyer;
+						this.scene[(int)this.oat].active = true;
+						if (this.scene[(int)this.oat].GetComponent<storyMode>() != null)
+						{
+							this.scene[(int)this.oat].GetComponent<storyMode>().reset();
+						}
+					}
+				}
+			}
+		}
+	}
+
+	private IEnumerator castah()
+	{
+		yield return new WaitForSeconds(nydusworm.playerdelay);
+		this.scene[(int)this.oat].active = true;
+		if (this.scene[(int)this.oat].GetComponent<storyMode>() != null)
+		{
+			this.scene[(int)this.oat].GetComponent<storyMode>().reset();
+		}
+		yield break;
+	}
+
+	public void delay()
+	{
+		base.StartCoroutine(this.castah());
+	}
+}
