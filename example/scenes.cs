@@ -39,6 +39,21 @@ public static class scenes {
 		return g;
 	}
 
+	static GameObject backdrop(GameObject parent){
+		GameObject g = make("background", parent);
+		make("bgtrigger", g, 18f, 0f, nydusworm.strBggenerator);
+		make("bgmarker", g, 20f, 0f, nydusworm.strEnemyGenerator);
+		return g;
+	}
+
+	// the texts that killerQueen and gameOverMode fill, by their tags
+	static GameObject scoreTexts(string name, GameObject parent, float y){
+		GameObject g = make(name, parent, 0f, y);
+		text(make(name + "score", g, 0f, 0f, nydusworm.strScoreText), string.Empty);
+		text(make(name + "hiscore", g, 0f, -1f, nydusworm.strHiScoreText), string.Empty);
+		return g;
+	}
+
 	// built once, out of the running scene, kept through level loads as Unity keeps its assets
 	public static void prefab(){
 		prefabs = new GameObject("prefabs");
@@ -87,14 +102,9 @@ public static class scenes {
 		ma.suaraBoss.gameText = new TextMesh[] { text(dialog, string.Empty) };
 		ma.bossNgemeng = new string[] { "GUE DATANG!", "RASAIN!" };
 
-		background = make("background", prefabs);
+		background = backdrop(prefabs);
 		background.transform.localPosition = new Vector3(0f, 0f, 5f);
-		make("bgtrigger", background, 18f, 0f, nydusworm.strBggenerator);
-		make("bgmarker", background, 20f, 0f, nydusworm.strEnemyGenerator);
-
-		gameOverText = make("gameovertext", prefabs);
-		text(make("gameovertextscore", gameOverText, 0f, 0f, nydusworm.strScoreText), string.Empty);
-		text(make("gameovertexthiscore", gameOverText, 0f, -1f, nydusworm.strHiScoreText), string.Empty);
+		gameOverText = scoreTexts("gameovertext", prefabs, 0f);
 	}
 
 	// Application.LoadLevel asks for a scene by name
@@ -203,7 +213,7 @@ public static class scenes {
 		GameObject generator = make("generator", bat, 8f);
 		GameObject collector = make("collector", bat);
 		GameObject scoreCount = make("scorecount", null, 0f, 4f);
-		GameObject gameover = make("gameover", null, 0f, 2f);
+		GameObject gameover = scoreTexts("gameover", null, 2f);
 
 		player p = bat.AddComponent<player>();
 		p.publicEnemey = birdBack;
@@ -247,9 +257,7 @@ public static class scenes {
 		go.backgroundGame = new GameObject[] { background };
 		boss.GetComponent<stalker>().stalk = bat;
 		bossBrain.enemyGenerator = generator;
-		GameObject bg = make("background", null, 0f, 0f);
-		make("bgtrigger", bg, 18f, 0f, nydusworm.strBggenerator);
-		make("bgmarker", bg, 20f, 0f, nydusworm.strEnemyGenerator);
+		backdrop(null);
 
 		scoreMode sm = collector.AddComponent<scoreMode>();
 		sm.type = nydusworm.tpCollectScore;
@@ -286,8 +294,6 @@ public static class scenes {
 		}
 
 		gameover.active = false;
-		text(make("gameoverscore", gameover, 0f, 0f, nydusworm.strScoreText), string.Empty);
-		text(make("gameoverhiscore", gameover, 0f, -1f, nydusworm.strHiScoreText), string.Empty);
 
 		make("retry", null, -1f, -2f).AddComponent<retry>().type = 0;
 		make("retryremake", null, 1f, -2f).AddComponent<retry>().type = nydusworm.tpRetryRemake;
