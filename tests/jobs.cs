@@ -13,16 +13,14 @@ public class jobs : play {
 		Assert.Equal(items("0", "0", "0"), PlayerPrefs.GetString("allPlayerItem"));
 
 		PlayerPrefs.SetString("allPlayerItem", "{\"templar- equip\":\"2\",\"armor aneh\":\"1\"}");
-		PlayerPrefs.SetInt("totalscore", 7);
-		start.open();
+		saved("totalscore", 7);
 		Assert.Equal("{\"templar- equip\":\"2\",\"armor aneh\":\"1\",\"helm-kuning\":\"0\"}", PlayerPrefs.GetString("allPlayerItem"));
 		Assert.Equal(7, PlayerPrefs.GetInt("totalscore"));
 	}
 
 	[Fact]
 	public void buyInTheShop(){
-		PlayerPrefs.SetInt("totalscore", 25);
-		start.open();
+		saved("totalscore", 25);
 		Assert.Equal("25 Coin", text("coins"));
 		Assert.Equal("10", text("price1"));
 		run("click buy1");
@@ -44,8 +42,7 @@ public class jobs : play {
 
 	[Fact]
 	public void putOnAndTakeOffInTheShop(){
-		PlayerPrefs.SetInt("totalscore", 100);
-		start.open();
+		saved("totalscore", 100);
 		run("click buy1", "click equip1");
 		Assert.Equal("off", sprite("equip1"));
 		Assert.Equal(new[] { "shopmodel" }, children("shopcharacter"));
@@ -138,8 +135,7 @@ public class jobs : play {
 
 	[Fact]
 	public void flapAndFly(){
-		PlayerPrefs.SetInt("totalscore", 100);
-		start.open();
+		saved("totalscore", 100);
 		run("click buy1", "click play");
 		Assert.Equal(new[] { "templar- equip(Clone)" }, children("batmodel"));
 		Assert.Same(find("bat").transform, find("batmodel").transform.parent);
@@ -261,8 +257,7 @@ public class jobs : play {
 
 	[Fact]
 	public void gameOver(){
-		PlayerPrefs.SetInt("totalscore", 5);
-		start.open();
+		saved("totalscore", 5);
 		run("click play", "tap");
 		points(2);
 		run("hit bat bird(Clone)");

@@ -11,6 +11,12 @@ public abstract class play {
 		start.open();
 	}
 
+	// a new run over a saved game
+	protected static void saved(string key, int value){
+		PlayerPrefs.SetInt(key, value);
+		start.open();
+	}
+
 	protected static void run(params string[] lines){
 		foreach(string line in lines){
 			Assert.Equal(string.Empty, start.command(line));

@@ -37,8 +37,7 @@ public class rules : play {
 	// equipItem: an item put on where another item holds the slot takes it; the other comes off and its button flips
 	[Fact]
 	public void shopSlotTakenByAnother(){
-		PlayerPrefs.SetInt("totalscore", 100);
-		start.open();
+		saved("totalscore", 100);
 		run("click buy1", "click buy2");
 		Assert.Equal("off", sprite("equip1"));
 		Assert.Equal("on", sprite("equip2"));
@@ -116,8 +115,7 @@ public class rules : play {
 	// killerQueen and gameOverMode: the game is over once, and a high score that is not beaten stays
 	[Fact]
 	public void gameOverOnceAndHighScoreKept(){
-		PlayerPrefs.SetInt("hiscore", 10);
-		start.open();
+		saved("hiscore", 10);
 		run("click play", "tap");
 		points(2);
 		run("hit bat bird(Clone)", "hit bat birdback");
