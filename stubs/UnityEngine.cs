@@ -539,9 +539,11 @@ namespace UnityEngine
 		internal static string level;
 		internal static int frame;
 
-		// events first, then Start, Update, coroutines, a level load and destroys; keys are up again after it
+		// Start of what is waiting, events, Start of what they made, Update, coroutines, a level load and destroys;
+		// keys are up again after it
 		public static void Frame(Action events = null)
 		{
+			startAll();
 			events?.Invoke();
 			startAll();
 			foreach (var script in scripts())

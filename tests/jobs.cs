@@ -159,7 +159,7 @@ public class jobs : play {
 
 	[Fact]
 	public void pause(){
-		run("click play", "tap", "frame 1", "click pause");
+		run("click play", "tap", "click pause");
 		Assert.False(nydusworm.gamerun);
 		Assert.Equal(0f, Time.timeScale);
 		float x = at("bat").x;
