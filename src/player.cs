@@ -78,7 +78,10 @@ public class player : MonoBehaviour
 
 	public void blinker()
 	{
-		this.respawnPoint.active = true;
+		if (this.respawnPoint != null)
+		{
+			this.respawnPoint.active = true;
+		}
 		if (this.respawnPoint != null && this.respawnPoint.GetComponent<enemygenerator>() != null)
 		{
 			this.respawnPoint.GetComponent<enemygenerator>().type = nydusworm.tpGenerator;
@@ -117,7 +120,7 @@ public class player : MonoBehaviour
 					this.cilekli();
 				}
 			}
-			else
+			else if (Input.touchCount > 0)
 			{
 				this.playerTouch = Input.GetTouch(0);
 				if (this.playerTouch.phase == TouchPhase.Began)
@@ -205,7 +208,7 @@ public class player : MonoBehaviour
 		{
 			this.Lompat();
 		}
-		if (nydusworm.scrBatFlap && Application.platform == RuntimePlatform.Android)
+		if (nydusworm.scrBatFlap && Application.platform == RuntimePlatform.Android && Input.touchCount > 0)
 		{
 			this.playerTouch = Input.GetTouch(0);
 			if (this.playerTouch.phase == TouchPhase.Began)

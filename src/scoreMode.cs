@@ -210,7 +210,7 @@ public class scoreMode : MonoBehaviour
 					this.umiDuh++;
 					if (nydusworm.scrIntervalStory)
 					{
-						if (!nydusworm.scrNoBossMonster)
+						if (nydusworm.scrBossMonster || nydusworm.scrNoBossMonster)
 						{
 							int remainder = this.umiDuh % Convert.ToInt32(nydusworm.intervalStory);
 							if (remainder == 0)

@@ -38,7 +38,7 @@ public class storyMode : MonoBehaviour
 				this.showStoryExecutioner();
 			}
 		}
-		else
+		else if (Input.touchCount > 0)
 		{
 			this.playerTouch = Input.GetTouch(0);
 			if (this.playerTouch.phase == TouchPhase.Began)

@@ -429,8 +429,11 @@ namespace UnityEngine
 			return Engine.keys.Contains(key);
 		}
 
+		// as in Unity, asking for a touch past touchCount throws
 		public static Touch GetTouch(int index)
 		{
+			if (index >= touchCount)
+				throw new ArgumentException("Index out of bounds.");
 			return new Touch();
 		}
 	}
@@ -443,7 +446,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		// a test may set Android; a new run sets it back
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static string loadedLevelName;
 
 		// at the end of the frame the scene's objects go and the start builds the named scene
@@ -611,6 +615,7 @@ namespace UnityEngine
 			keyboard = null;
 			level = null;
 			quit = false;
+			Application.platform = RuntimePlatform.LinuxPlayer;
 		}
 	}
 }

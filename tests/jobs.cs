@@ -85,6 +85,20 @@ public class jobs : play {
 		Assert.Equal("on", sprite("charequip1"));
 		Assert.Equal(new[] { "templar- equip(Clone)" }, children("character"));
 		Assert.Equal(setting("templar- equip"), PlayerPrefs.GetString("playersetting"));
+
+		// a button with no item under the same parent; what is worn comes back as it was
+		run("click charequip1");
+		Engine.build = name => {
+			scenes.build(name);
+			GameObject back = new GameObject("charback");
+			back.transform.parent = find("tombol").transform;
+			back.AddComponent<teleport>().type = nydusworm.tpBackScene;
+		};
+		Application.LoadLevel("menu");
+		run("frame 1");
+		Assert.False(find("charbuy1").active);
+		Assert.Equal("off", sprite("charequip1"));
+		Assert.Empty(children("character"));
 	}
 
 	[Fact]
@@ -139,7 +153,8 @@ public class jobs : play {
 		run("click buy1", "click play");
 		Assert.Equal(new[] { "templar- equip(Clone)" }, children("batmodel"));
 		Assert.Same(find("bat").transform, find("batmodel").transform.parent);
-		run("frame 2");
+		run("frame 1");
+		Assert.DoesNotContain("Exception", android());
 		Assert.Equal(0f, body("bat").gravityScale);
 		Assert.False(find("birdback").active);
 		Assert.Null(find("bird(Clone)"));
@@ -188,6 +203,7 @@ public class jobs : play {
 		Assert.Equal(new[] { "score1", "chunktrigger", "enemymarker" }, children("enemy(Clone)"));
 		gate(4);
 		Assert.True(find("story1").active);
+		Assert.DoesNotContain("Exception", android());
 		Assert.False(find("bat").active || find("respawn").active || find("continue1").active);
 		run("tap", "tap", "tap");
 		Assert.True(find("story1page3").active);

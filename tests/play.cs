@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +23,18 @@ public abstract class play {
 		foreach(string line in lines){
 			Assert.Equal(string.Empty, start.command(line));
 		}
+	}
+
+	// a frame on Android with no finger on the screen; what it prints
+	protected static string android(){
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		Application.platform = RuntimePlatform.Android;
+		run("frame 1");
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Console.SetOut(console);
+		return printed.ToString();
 	}
 
 	protected static GameObject find(string name){

@@ -63,7 +63,7 @@ public class initPlayer : MonoBehaviour {
 					if (target.Current.Value as string == nydusworm.tpSold.ToString ()) {
 						if (target.Current.Value as string != string.Empty) {
 							for (int i = 0; i < ts.Length; i++) {
-								if (ts [i].gameObject.GetComponent<teleport> () != null) {
+								if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().equipSummoner != null) {
 									if (ts [i].gameObject.GetComponent<teleport> ().equipSummoner.GetComponent<eId> ().name == target.Current.Key) {
 										ts [i].gameObject.GetComponent<teleport> ().teleBuy ();
 									}

@@ -110,12 +110,12 @@ public class equipItem : MonoBehaviour {
 			if(targetA.Current.Value as string == nanyainC){
 				if(nydusworm.scrJsonModeBannedUpdate){
 					string nilai = nydusworm.strKosongDoang;
-					nydusworm.updateDestroyer(targetA.Current.Value as string,nilai);
+					nydusworm.updateDestroyer(targetA.Current.Key,nilai);
 				}
 			}
 		};
 		if(nydusworm.scrEquipItem){
-			nydusworm.commitDestroyer(dictE);
+			leonK = JsonWriter.Serialize(nydusworm.commitDestroyer(dictE));
 		}
 		return leonK;
 	}

@@ -62,7 +62,7 @@ public class teleport : MonoBehaviour {
 		
 		if(nydusworm.scrMatiNyalainKeyboard){
 		try{
-		 if (keyboard.done){
+		 if (keyboard != null && keyboard.done){
 			if(showKeyboard){
 		      tm.text = keyboard.text;
 			  if(tm.text == nydusworm.cheat_Mysterious_armor){
@@ -258,6 +258,7 @@ public class teleport : MonoBehaviour {
 			}
 		}
 		}catch(Exception e){
+			Debug.Log(e);
 		}
 		}
 	}
