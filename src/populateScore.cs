@@ -13,7 +13,7 @@ public class populateScore : MonoBehaviour
 	public byte type;
 	private float posisi;
 	private string cumi;
-	private Component[] haha;
+	private Component[] children;
 	private GameObject hahahaa;
 	private float oat;
 
@@ -53,21 +53,21 @@ public class populateScore : MonoBehaviour
 	{
 		if (nydusworm.scrScoreMode)
 		{
-			this.haha = coll.gameObject.GetComponentsInChildren<Component>();
+			this.children = coll.gameObject.GetComponentsInChildren<Component>();
 			this.posisi = 0f;
-			for (int i = 0; i < this.haha.Length; i++)
+			for (int i = 0; i < this.children.Length; i++)
 			{
-				if (this.haha[i].tag == nydusworm.strScore)
+				if (this.children[i].tag == nydusworm.strScore)
 				{
 					if (this.posisi == 0f)
 					{
-						this.posisi = this.haha[i].gameObject.transform.localPosition.x;
-						this.hahahaa = this.haha[i].gameObject;
+						this.posisi = this.children[i].gameObject.transform.localPosition.x;
+						this.hahahaa = this.children[i].gameObject;
 					}
-					if (this.posisi < this.haha[i].gameObject.transform.localPosition.x)
+					if (this.posisi < this.children[i].gameObject.transform.localPosition.x)
 					{
-						this.hahahaa = this.haha[i].gameObject;
-						this.posisi = this.haha[i].gameObject.transform.localPosition.x;
+						this.hahahaa = this.children[i].gameObject;
+						this.posisi = this.children[i].gameObject.transform.localPosition.x;
 					}
 				}
 			}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class gameOverMode : MonoBehaviour {
 	public GameObject Score;
 	public GameObject gameovertext;
-	private Component[] haha;
+	private Component[] children;
 	void Start () {
 		if(nydusworm.scrGameOver){
 			this.gameObject.GetComponent<BoxCollider2D>().isTrigger = false;
@@ -45,24 +45,24 @@ public class gameOverMode : MonoBehaviour {
 	public void nampilinScore(string score,string highscore){
 		if(nydusworm.scrScoreView){
 		}
-		haha = gameovertext.GetComponentsInChildren<Component>();
-		for(int i=0;i<haha.Length;i++){
+		children = gameovertext.GetComponentsInChildren<Component>();
+		for(int i=0;i<children.Length;i++){
 			if(nydusworm.scrScoreModeExtra){
-				Debug.Log(i+" "+haha[i].tag);
+				Debug.Log(i+" "+children[i].tag);
 			}
 		}
 	}
 	private void showScore(){
 		if(nydusworm.scrScoreView){
 		}
-		haha = gameovertext.GetComponentsInChildren<Component>();
-		for(int i=0;i<haha.Length;i++){
-			if(Score!=null && Score.GetComponent<populateScore>()!=null && haha[i].gameObject.GetComponent<TextMesh>()!=null){
-				if(haha[i].tag==nydusworm.strScoreText){
-					haha[i].gameObject.GetComponent<TextMesh>().text = Score.GetComponent<populateScore>().score.ToString();
+		children = gameovertext.GetComponentsInChildren<Component>();
+		for(int i=0;i<children.Length;i++){
+			if(Score!=null && Score.GetComponent<populateScore>()!=null && children[i].gameObject.GetComponent<TextMesh>()!=null){
+				if(children[i].tag==nydusworm.strScoreText){
+					children[i].gameObject.GetComponent<TextMesh>().text = Score.GetComponent<populateScore>().score.ToString();
 				}
-				if(haha[i].tag==nydusworm.strHiScoreText && nydusworm.scrSaveHighScore){
-					haha[i].gameObject.GetComponent<TextMesh>().text = PlayerPrefs.GetInt(nydusworm.strHiscore).ToString();
+				if(children[i].tag==nydusworm.strHiScoreText && nydusworm.scrSaveHighScore){
+					children[i].gameObject.GetComponent<TextMesh>().text = PlayerPrefs.GetInt(nydusworm.strHiscore).ToString();
 				}
 			}
 		}

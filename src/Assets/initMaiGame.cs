@@ -12,7 +12,7 @@ public class initMaiGame : MonoBehaviour {
 	public GameObject modelShop;
 	public GameObject modelKarakter;
 	private teleport[] ts;
-	private Component[] haha;
+	private Component[] children;
 	//json
 	private Dictionary<string, object> dict;
 	private Dictionary<string, object>.Enumerator target;
@@ -99,10 +99,10 @@ public class initMaiGame : MonoBehaviour {
 					}else{
 						if(nydusworm.scrBuyItem){
 						}
-						bool haha = true;
+						bool found = true;
 						for(int i=0;i<nydusworm.ItemSell.Length;i++){
 							if(nydusworm.ItemSell[i].GetComponent<eId>()!=null){
-								haha = false;
+								found = false;
 								if(nydusworm.scrBuyItem){
 								}
 								dict = JsonReader.Deserialize (PlayerPrefs.GetString(nydusworm.strallPlayerItem)) as Dictionary<string, object>;
@@ -114,12 +114,12 @@ public class initMaiGame : MonoBehaviour {
 								for (int ii =0; ii < dict.Count; ii++) {
 									target.MoveNext ();
 									if(target.Current.Key==nydusworm.ItemSell[i].GetComponent<eId>().name){
-										haha = true;
+										found = true;
 										break;
 									}
 								}
 								//new Item
-								if(!haha){
+								if(!found){
 									dict.Add(nydusworm.ItemSell[i].GetComponent<eId>().name,nydusworm.strNol);
 									leon = JsonWriter.Serialize(dict);
 									PlayerPrefs.SetString(nydusworm.strallPlayerItem,leon);
@@ -133,7 +133,7 @@ public class initMaiGame : MonoBehaviour {
 				}
 			}
 			if(type == nydusworm.tpStartCharging){
-				haha = ItemSet.GetComponentsInChildren<Transform>();
+				children = ItemSet.GetComponentsInChildren<Transform>();
 				dict = JsonReader.Deserialize (PlayerPrefs.GetString(nydusworm.strallPlayerItem)) as Dictionary<string, object>;
 				leon = JsonWriter.Serialize(dict);
 				if(nydusworm.scrBuyItem){
@@ -144,7 +144,7 @@ public class initMaiGame : MonoBehaviour {
 				for (int i =0; i < dict.Count; i++) {
 					target.MoveNext ();
 					if(target.Current.Value as string != nydusworm.strNol){
-						for(int ii=0;ii<haha.Length;ii++){
+						for(int ii=0;ii<children.Length;ii++){
 							if(nydusworm.scrBuyItem){
 							}
 							if(nydusworm.scrBuyItem){
@@ -152,23 +152,23 @@ public class initMaiGame : MonoBehaviour {
 							if(nydusworm.scrBuyItem){
 							}
 							//for buy
-							if(haha[ii].GetComponent<scoreMode>()!=null){
+							if(children[ii].GetComponent<scoreMode>()!=null){
 								if(nydusworm.scrBuyItem){
 								}
 								try{
-									if(haha[ii].GetComponent<scoreMode>().getBarangYangDijualeID().name==target.Current.Key){
-										haha[ii].active = false;
-										haha[ii].GetComponent<scoreMode>().equipButton.active = true;
-										haha[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().restart();
+									if(children[ii].GetComponent<scoreMode>().getBarangYangDijualeID().name==target.Current.Key){
+										children[ii].active = false;
+										children[ii].GetComponent<scoreMode>().equipButton.active = true;
+										children[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().restart();
 										leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
 										if(nydusworm.scrEquipItem){
 										}
 										bool isEquipped = nydusworm.cekValueJson(target.Current.Key,PlayerPrefs.GetString(nydusworm.strPlayerSetting),target,dict);
 										if(isEquipped){
-											haha[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().setvalueItem(false);
-											haha[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().liatinObjekBarangDagangan(true);
+											children[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().setvalueItem(false);
+											children[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().liatinObjekBarangDagangan(true);
 										}else{
-											haha[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().setvalueItem(true);
+											children[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().setvalueItem(true);
 										}
 									}	
 								}catch(System.Exception e){

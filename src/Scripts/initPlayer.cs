@@ -6,7 +6,7 @@ public class initPlayer : MonoBehaviour {
 	public byte type;
 	public GameObject TombolParent;
 	public GameObject character;
-	Component[] haha ;
+	Component[] children ;
 	teleport[] ts;
 	GameObject[] Honker;
 	Dictionary<string, object> dict;
@@ -90,10 +90,10 @@ public class initPlayer : MonoBehaviour {
 								Honker [i].GetComponent<teleport> ().reset ();
 							}
 						}
-						haha = character.GetComponentsInChildren<Transform> ();
-						for (int i = 0; i < haha.Length; i++) {
-							if (haha [i].GetComponent<eId> () != null) {
-								haha [i].GetComponent<eId> ().selfDestroy ();
+						children = character.GetComponentsInChildren<Transform> ();
+						for (int i = 0; i < children.Length; i++) {
+							if (children [i].GetComponent<eId> () != null) {
+								children [i].GetComponent<eId> ().selfDestroy ();
 							}
 						}
 					}

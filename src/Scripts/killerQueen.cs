@@ -19,7 +19,7 @@ public class killerQueen : MonoBehaviour {
 	public	float kenaikan;
 	Vector3 xdrive,intiPoss,intiCameraPoss,intiDestroyPoss,intiAtasPoss,intiBawahPoss,intiGeneratorPoss,intiGameOverPoss,initpauseGP;
 	GameObject pakeAja;
-	Component[] haha;
+	Component[] children;
 	Quaternion defaultRotation ;
 	Touch playerTouch;
 	bool gamerun = true;
@@ -127,13 +127,13 @@ public class killerQueen : MonoBehaviour {
 		this.gameObject.transform.localPosition = intiPoss;
 	}
 	public void nampilinScore(GameObject gameovertext,string score , string highscore){
-		haha = gameovertext.GetComponentsInChildren <Component>();
-		for(int i = 0 ;i <haha.Length;i++){
-			if(haha[i].tag == nydusworm.strScoreText){
-				haha[i].gameObject.GetComponent<TextMesh>().text = score;
+		children = gameovertext.GetComponentsInChildren <Component>();
+		for(int i = 0 ;i <children.Length;i++){
+			if(children[i].tag == nydusworm.strScoreText){
+				children[i].gameObject.GetComponent<TextMesh>().text = score;
 			}
-			if(haha[i].tag == nydusworm.strHiScoreText && nydusworm.scrSaveHighScore){
-				haha[i].gameObject.GetComponent<TextMesh>().text = highscore;
+			if(children[i].tag == nydusworm.strHiScoreText && nydusworm.scrSaveHighScore){
+				children[i].gameObject.GetComponent<TextMesh>().text = highscore;
 			}
 		}
 	}

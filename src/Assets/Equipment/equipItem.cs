@@ -10,7 +10,7 @@ public class equipItem : MonoBehaviour {
 	public Sprite[] objectSprite;
 	public GameObject playerObject;
 	private GameObject barangDagangan;
-	private Component[] haha;
+	private Component[] children;
 	private Component[] josuke;
 	private eId barangDaganganId;
 	private int mySprite;
@@ -68,7 +68,7 @@ public class equipItem : MonoBehaviour {
 	}
 	public void liatinObjekBarangDagangan(bool valueMyX){
 		if(nydusworm.scrEquipItem){
-			dioBrando = nydusworm.getBocahParentStatic(haha,playerObject,barangDaganganId);
+			dioBrando = nydusworm.getBocahParentStatic(children,playerObject,barangDaganganId);
 			if(valueMy){
 				if(dioBrando!=null){
 					dioBrando.GetComponent<eId>().selfDestroy();	
@@ -84,14 +84,14 @@ public class equipItem : MonoBehaviour {
 	}
 	private bool cekParent(){
 		if(nydusworm.scrEquipItem){
-			haha = playerObject.GetComponentsInChildren<Transform>();
-			for(int i=0;i<haha.Length;i++){
+			children = playerObject.GetComponentsInChildren<Transform>();
+			for(int i=0;i<children.Length;i++){
 				if(nydusworm.scrEquipItem){
 				}
-				if(haha[i].GetComponent<eId>()!=null){
+				if(children[i].GetComponent<eId>()!=null){
 					if(nydusworm.scrEquipItem){
 					}
-					if(haha[i].GetComponent<eId>().name==barangDaganganId.name){
+					if(children[i].GetComponent<eId>().name==barangDaganganId.name){
 						return true;
 					}
 				}
@@ -195,21 +195,21 @@ public class equipItem : MonoBehaviour {
 		}
 		leon = PlayerPrefs.GetString (nydusworm.strPlayerSetting);
 		dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
-		haha = playerObject.GetComponentsInChildren<Transform>();
-		for(int i=0;i<haha.Length;i++){
-			if(haha[i].GetComponent<eId>()!=null && !haha[i].GetComponent<eId>().isGhost){
-				for(int ii=0;ii<haha[i].GetComponent<eId>().statusPlayer.Length;ii++){
-					joestar = dict[haha[i].GetComponent<eId>().statusPlayer[ii]] as string;
-					if(joestar != haha[i].GetComponent<eId>().name){
+		children = playerObject.GetComponentsInChildren<Transform>();
+		for(int i=0;i<children.Length;i++){
+			if(children[i].GetComponent<eId>()!=null && !children[i].GetComponent<eId>().isGhost){
+				for(int ii=0;ii<children[i].GetComponent<eId>().statusPlayer.Length;ii++){
+					joestar = dict[children[i].GetComponent<eId>().statusPlayer[ii]] as string;
+					if(joestar != children[i].GetComponent<eId>().name){
 						if(nydusworm.scrEquipItemAuditTombol){
 							josuke = parentOfGame.GetComponentsInChildren<Transform>();
 							for(int iii=0;iii<josuke.Length;iii++){
-								if(josuke[iii].GetComponent<equipItem>()!=null && josuke[iii].GetComponent<equipItem>().barangDaganganId.name == haha[i].GetComponent<eId>().name){
+								if(josuke[iii].GetComponent<equipItem>()!=null && josuke[iii].GetComponent<equipItem>().barangDaganganId.name == children[i].GetComponent<eId>().name){
 									josuke[iii].GetComponent<equipItem>().setvalueItem(true);
 								}
 							}
 						}
-						haha[i].GetComponent<eId>().selfDestroy();
+						children[i].GetComponent<eId>().selfDestroy();
 						break;
 					}
 				}

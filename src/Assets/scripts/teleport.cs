@@ -18,7 +18,7 @@ public class teleport : MonoBehaviour {
 	
 	public int ehue;
 	
-	Component[] haha;
+	Component[] children;
 	
 	[HideInInspector]
 	public GameObject summoner;
@@ -350,17 +350,17 @@ public class teleport : MonoBehaviour {
 	}
 	
 	void rageMode(){
-			haha = equipSummonerParent.GetComponentsInChildren<Transform>();
+			children = equipSummonerParent.GetComponentsInChildren<Transform>();
 			if(nydusworm.scrButtonCSynchError)
-			Debug.Log("haha x " + haha.Length);
+			Debug.Log("haha x " + children.Length);
 			
 			string macan = string.Empty;
-			for (int a = 0; a < haha.Length; a++){
-				if(haha[a].active)
-				if(haha[a].GetComponent<eId>() != null)
-				if(haha[a].GetComponent<eId>().name == equipSummoner.GetComponent<eId>().name){
-					haha[a].GetComponent<eId>().selfDestroy();
-					macan = haha[a].GetComponent<eId>().name;
+			for (int a = 0; a < children.Length; a++){
+				if(children[a].active)
+				if(children[a].GetComponent<eId>() != null)
+				if(children[a].GetComponent<eId>().name == equipSummoner.GetComponent<eId>().name){
+					children[a].GetComponent<eId>().selfDestroy();
+					macan = children[a].GetComponent<eId>().name;
 					break;
 				}
 			}
@@ -724,16 +724,16 @@ public class teleport : MonoBehaviour {
 	}
 
 	void playerGeneratorMKII(Dictionary<string, object> jcs){
-		haha = equipSummonerParent.GetComponentsInChildren<Component>();
-			for (int i = 0; i < haha.Length; i++)
+		children = equipSummonerParent.GetComponentsInChildren<Component>();
+			for (int i = 0; i < children.Length; i++)
 			{
-				if(haha[i].GetComponent<eId>() != null){
+				if(children[i].GetComponent<eId>() != null){
 					bool veto = true;
 					target = jcs.GetEnumerator();
 						for (int j = 0; j < jcs.Count; j++)
 					{
 						target.MoveNext();
-						if(haha[i].GetComponent<eId>().name == target.Current.Value as string){
+						if(children[i].GetComponent<eId>().name == target.Current.Value as string){
 							veto = false;
 							break;
 						}
@@ -741,7 +741,7 @@ public class teleport : MonoBehaviour {
 					if(veto){
 					if(nydusworm.scrButtonCSynch)
 						Debug.Log("a");
-						Destroy(haha[i].gameObject);
+						Destroy(children[i].gameObject);
 					}
 				}
 			}
@@ -754,13 +754,13 @@ public class teleport : MonoBehaviour {
 					continue;
 				}
 				
-				haha = equipSummonerParent.GetComponentsInChildren<Component>();
+				children = equipSummonerParent.GetComponentsInChildren<Component>();
 				bool veto = true;
-					for (int j = 0; j < haha.Length; j++)
+					for (int j = 0; j < children.Length; j++)
 					{
 						if(equipScreenSummon != null)
-						if(haha[j].GetComponent<eId>() != null){
-						if(haha[j].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[j].GetComponent<eId>() != null){
+						if(children[j].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							veto = false;
 							break;
 						}
@@ -788,15 +788,15 @@ public class teleport : MonoBehaviour {
 	}
 	
 	void playerGenerator(JsonObjectCollection jcs){
-		haha = equipSummonerParent.GetComponentsInChildren<Component>();
-			for (int i = 0; i < haha.Length; i++)
+		children = equipSummonerParent.GetComponentsInChildren<Component>();
+			for (int i = 0; i < children.Length; i++)
 			{
-				if(haha[i].GetComponent<eId>() != null){
+				if(children[i].GetComponent<eId>() != null){
 					bool veto = true;
 						for (int j = 0; j < jcs.Count; j++)
 					{
 						jsv = jcs[j] as JsonStringValue;
-						if(haha[i].GetComponent<eId>().name == jsv.Value){
+						if(children[i].GetComponent<eId>().name == jsv.Value){
 							veto = false;
 							break;
 						}
@@ -804,7 +804,7 @@ public class teleport : MonoBehaviour {
 					if(veto){
 					if(nydusworm.scrButtonCSynch)
 						Debug.Log("b");
-						Destroy(haha[i].gameObject);
+						Destroy(children[i].gameObject);
 					}
 				}
 			}
@@ -816,13 +816,13 @@ public class teleport : MonoBehaviour {
 					continue;
 				}
 				
-				haha = equipSummonerParent.GetComponentsInChildren<Component>();
+				children = equipSummonerParent.GetComponentsInChildren<Component>();
 				bool veto = true;
-					for (int j = 0; j < haha.Length; j++)
+					for (int j = 0; j < children.Length; j++)
 					{
 						if(equipScreenSummon != null)
-						if(haha[j].GetComponent<eId>() != null){
-						if(haha[j].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[j].GetComponent<eId>() != null){
+						if(children[j].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							veto = false;
 							break;
 						}
@@ -860,30 +860,30 @@ public class teleport : MonoBehaviour {
 		Debug.Log("leHue " + leHue);
 		}
 		
-		haha = equipSummonerParent.GetComponentsInChildren<Component>();
+		children = equipSummonerParent.GetComponentsInChildren<Component>();
 		
 		if(leHue == 0){
 			if(nydusworm.scrTouchMode){
 			bool veto = true;
 			if(nydusworm.scrTouchMode){
-				for (int i = 0; i < haha.Length; i++)
+				for (int i = 0; i < children.Length; i++)
 				{
 					if(equipScreenSummon != null)
-					if(haha[i].GetComponent<eId>() != null){
+					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
-						if(haha[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							veto = false;
 						}
 					}
 				}
 			}
 			else{
-				for (int i = 0; i < haha.Length; i++)
+				for (int i = 0; i < children.Length; i++)
 				{
 					if(equipScreenSummon != null)
-					if(haha[i].GetComponent<eId>() != null){
+					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
-						if(haha[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							veto = false;
 						}
 					}
@@ -905,24 +905,24 @@ public class teleport : MonoBehaviour {
 			else{
 			bool veto = true;
 			if(nydusworm.scrTouchMode){
-				for (int i = 0; i < haha.Length; i++)
+				for (int i = 0; i < children.Length; i++)
 				{
 					if(equipScreenSummon != null)
-					if(haha[i].GetComponent<eId>() != null){
+					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
-						if(haha[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							veto = false;
 						}
 					}
 				}
 			}
 			else{
-				for (int i = 0; i < haha.Length; i++)
+				for (int i = 0; i < children.Length; i++)
 				{
 					if(equipScreenSummon != null)
-					if(haha[i].GetComponent<eId>() != null){
+					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
-						if(haha[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							veto = false;
 						}
 					}
@@ -955,12 +955,12 @@ public class teleport : MonoBehaviour {
 		}
 		else if(leHue == 1){
 			if(nydusworm.scrTouchMode){
-				for (int i = 0; i < haha.Length; i++)
+				for (int i = 0; i < children.Length; i++)
 				{
 					if(equipScreenSummon != null)
-					if(haha[i].GetComponent<eId>() != null){
+					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
-						if(haha[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							if(nydusworm.scrPlayerEquipment){
 								if(nydusworm.scrJsonMode){
 									loadsOfMKII(leHue);
@@ -980,12 +980,12 @@ public class teleport : MonoBehaviour {
 				}
 			}
 			else{
-				for (int i = 0; i < haha.Length; i++)
+				for (int i = 0; i < children.Length; i++)
 				{
 					if(equipScreenSummon != null)
-					if(haha[i].GetComponent<eId>() != null){
+					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
-						if(haha[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
+						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
 							if(nydusworm.scrPlayerEquipment){
 								if(nydusworm.scrJsonMode){
 									loadsOfMKII(leHue);

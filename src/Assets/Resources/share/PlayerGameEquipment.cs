@@ -521,7 +521,7 @@ public static string[] keyD;
 public static string[] valueD;
 
 public static Dictionary<string, object>.Enumerator target ;
- static UnityEngine.Component[] haha;
+ static UnityEngine.Component[] children;
 
 public static void updateDestroyer (string key, string value){
 
@@ -561,17 +561,17 @@ return dict;
 }
 
 
-	public static GameObject getBocahParentStatic( Component[] haha   , GameObject playerObject ,  eId barangDaganganId  ){
+	public static GameObject getBocahParentStatic( Component[] children   , GameObject playerObject ,  eId barangDaganganId  ){
 			if(scrEquipItem){
-				haha = playerObject.GetComponentsInChildren<Transform>();
+				children = playerObject.GetComponentsInChildren<Transform>();
 			
 
 
-			for(int i =0 ; i < haha.Length ; i++){
-					if(haha[i].GetComponent<eId>() != null ){
-						if(haha[i].GetComponent<eId>().name == barangDaganganId.name && !haha[i].GetComponent<eId>().isGhost ){
+			for(int i =0 ; i < children.Length ; i++){
+					if(children[i].GetComponent<eId>() != null ){
+						if(children[i].GetComponent<eId>().name == barangDaganganId.name && !children[i].GetComponent<eId>().isGhost ){
 
-							return haha[i].gameObject ;
+							return children[i].gameObject ;
 
 						}
 
@@ -588,15 +588,15 @@ return dict;
 	}
 
 
-	public static bool cekParentStatic(Component[] haha , GameObject playerObject , eId barangDaganganId ){
+	public static bool cekParentStatic(Component[] children , GameObject playerObject , eId barangDaganganId ){
 			if(scrEquipItem){
-			haha = playerObject.GetComponentsInChildren<Transform>();
+			children = playerObject.GetComponentsInChildren<Transform>();
 		
 
 
-				for(int i =0 ; i < haha.Length ; i++){
-					if(haha[i].GetComponent<eId>() != null ){
-						if(haha[i].GetComponent<eId>().name == barangDaganganId.name  ){
+				for(int i =0 ; i < children.Length ; i++){
+					if(children[i].GetComponent<eId>() != null ){
+						if(children[i].GetComponent<eId>().name == barangDaganganId.name  ){
 							return true;
 						}
 					}
@@ -731,19 +731,19 @@ return dict;
 								if(target.Current.Value as string ==  Equipment[j].GetComponent<eId>().name){
 									bool boleh = true;
 									if(scrParentError){
-										haha = equipSummonerParent.GetComponentsInChildren<Transform>() ;
+										children = equipSummonerParent.GetComponentsInChildren<Transform>() ;
 
-										for(int k = 0 ; k < haha.Length ; k++){
-											if(haha[k].GetComponent<eId>()  != null && haha[k].active &&  !haha[k].GetComponent<eId>().isGhost ){
-												if(haha[k].GetComponent<eId>().name ==
+										for(int k = 0 ; k < children.Length ; k++){
+											if(children[k].GetComponent<eId>()  != null && children[k].active &&  !children[k].GetComponent<eId>().isGhost ){
+												if(children[k].GetComponent<eId>().name ==
 													target.Current.Value as string
 												){
 
 
 
 													if(scrParentError){
-														Debug.Log ( "c "  + haha[k].GetComponent<eId>().name + " : " + haha[k].active );
-														Debug.Log ( "x "  + target.Current.Value + " : ghost " + haha[k].GetComponent<eId>().isGhost);
+														Debug.Log ( "c "  + children[k].GetComponent<eId>().name + " : " + children[k].active );
+														Debug.Log ( "x "  + target.Current.Value + " : ghost " + children[k].GetComponent<eId>().isGhost);
 														}
 
 													boleh = false ;
@@ -780,7 +780,7 @@ return dict;
 	}
 
 public static void playerGenerator(Dictionary<string, object> jcs ,
-	Component[] haha ,
+	Component[] children ,
 	GameObject equipSummonerParent ,
 	GameObject equipScreenSummon , 
 	GameObject equipSummoner
@@ -788,9 +788,9 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 	
 	){
 
-		haha = equipSummonerParent.GetComponentsInChildren<Component>() ;
-		for(int i = 0; i < haha.Length ; i++){
-			if(haha[i].GetComponent<eId>() != null ){
+		children = equipSummonerParent.GetComponentsInChildren<Component>() ;
+		for(int i = 0; i < children.Length ; i++){
+			if(children[i].GetComponent<eId>() != null ){
 
 				bool destroyNihSister = true;
 
@@ -800,7 +800,7 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 					target.MoveNext();
 					
 		
-							if(haha[i].GetComponent<eId>().name  ==   target.Current.Value as string ){
+							if(children[i].GetComponent<eId>().name  ==   target.Current.Value as string ){
 
 										destroyNihSister = false;
 										break;
@@ -813,7 +813,7 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 
 
 				if(destroyNihSister){
-							Object.Destroy(haha[i].gameObject);
+							Object.Destroy(children[i].gameObject);
 				}
 
 
@@ -843,12 +843,12 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 
 
 
-					haha =  equipSummonerParent.GetComponentsInChildren<Component>() ;
+					children =  equipSummonerParent.GetComponentsInChildren<Component>() ;
 					bool bikibkibki = true;
-					for(int a = 0; a < haha.Length; a++){
-						if(    equipScreenSummon != null && haha[a].GetComponent<eId>() != null   ){
+					for(int a = 0; a < children.Length; a++){
+						if(    equipScreenSummon != null && children[a].GetComponent<eId>() != null   ){
 								if( 
-									haha[a].GetComponent<eId>().name  == equipScreenSummon.GetComponent<eId>().name
+									children[a].GetComponent<eId>().name  == equipScreenSummon.GetComponent<eId>().name
 
 									){
 										bikibkibki = false;
