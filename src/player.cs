@@ -22,7 +22,7 @@ public class player : MonoBehaviour
 	public GameObject playerObject;
 	private Dictionary<string, object> dict;
 	private bool operation = true;
-	private string leon = string.Empty;
+	private string json = string.Empty;
 
 	public player()
 	{
@@ -32,9 +32,9 @@ public class player : MonoBehaviour
 	{
 		if (nydusworm.scrPlayerGeneratorInPlayer)
 		{
-			this.leon = "{\"head\":\"\",\"body\":\"armor aneh\",\"effect\":\"\",\"accessories\":\"\"}";
-			this.leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
-			this.dict = (JsonReader.Deserialize(this.leon) as Dictionary<string, object>);
+			this.json = "{\"head\":\"\",\"body\":\"armor aneh\",\"effect\":\"\",\"accessories\":\"\"}";
+			this.json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+			this.dict = (JsonReader.Deserialize(this.json) as Dictionary<string, object>);
 			nydusworm.nuclearRush(this.dict, this.playerObject, nydusworm.Equipment[0]);
 		}
 		if (nydusworm.scrCharacterSetting)

@@ -26,7 +26,7 @@ public class scoreMode : MonoBehaviour
 	private int umiDuh;
 	private Dictionary<string, object> dict;
 	private Dictionary<string, object>.Enumerator target;
-	private string leon;
+	private string json;
 	private bool showHasil = true;
 
 	public scoreMode()
@@ -117,8 +117,8 @@ public class scoreMode : MonoBehaviour
 			{
 				this.dict = nydusworm.commitDestroyer(this.dict);
 			}
-			this.leon = JsonWriter.Serialize(this.dict);
-			PlayerPrefs.SetString(nydusworm.strallPlayerItem, this.leon);
+			this.json = JsonWriter.Serialize(this.dict);
+			PlayerPrefs.SetString(nydusworm.strallPlayerItem, this.json);
 			PlayerPrefs.Save();
 		}
 	}
@@ -171,9 +171,9 @@ public class scoreMode : MonoBehaviour
 							this.dict = nydusworm.commitDestroyer(this.dict);
 							Debug.Log("[dict] " + this.dict);
 						}
-						this.leon = JsonWriter.Serialize(this.dict);
-						Debug.Log("[leon] " + this.leon);
-						PlayerPrefs.SetString(nydusworm.strallPlayerItem, this.leon);
+						this.json = JsonWriter.Serialize(this.dict);
+						Debug.Log("[leon] " + this.json);
+						PlayerPrefs.SetString(nydusworm.strallPlayerItem, this.json);
 						PlayerPrefs.Save();
 					}
 					if (nydusworm.scrScoreModeExtra)

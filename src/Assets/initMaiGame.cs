@@ -16,7 +16,7 @@ public class initMaiGame : MonoBehaviour {
 	//json
 	private Dictionary<string, object> dict;
 	private Dictionary<string, object>.Enumerator target;
-	private string leon;
+	private string json;
 	public GameObject[] allEquipment;
 	private eId[] allEquipmentId;
 	private GameObject gyro;
@@ -25,11 +25,11 @@ public class initMaiGame : MonoBehaviour {
 			PlayerPrefs.DeleteAll();
 		}
 		if(nydusworm.scrEquipItemPlayer && type == nydusworm.tpStartPlayerEquip && PlayerPrefs.HasKey(nydusworm.strPlayerSetting)){
-			leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+			json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
 			if(nydusworm.scrEquipItemPlayer){
-				Debug.Log("leonP " + leon);
+				Debug.Log("leonP " + json);
 			}
-			dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+			dict = JsonReader.Deserialize (json) as Dictionary<string, object>;
 			target = dict.GetEnumerator ();
 			for (int i =0; i < dict.Count; i++) {
 				target.MoveNext ();
@@ -80,8 +80,8 @@ public class initMaiGame : MonoBehaviour {
 						dict.Add(nydusworm.strBody,string.Empty);
 						dict.Add(nydusworm.strEffect,string.Empty);
 						dict.Add(nydusworm.strAccessories,string.Empty);
-						leon = JsonWriter.Serialize(dict);
-						PlayerPrefs.SetString(nydusworm.strPlayerSetting,leon);
+						json = JsonWriter.Serialize(dict);
+						PlayerPrefs.SetString(nydusworm.strPlayerSetting,json);
 						PlayerPrefs.Save();
 					}
 					if(!PlayerPrefs.HasKey(nydusworm.strallPlayerItem)){
@@ -93,8 +93,8 @@ public class initMaiGame : MonoBehaviour {
 								dict.Add(nydusworm.ItemSell[i].GetComponent<eId>().name,nydusworm.strNol);
 							}
 						}
-						leon = JsonWriter.Serialize(dict);
-						PlayerPrefs.SetString(nydusworm.strallPlayerItem,leon);
+						json = JsonWriter.Serialize(dict);
+						PlayerPrefs.SetString(nydusworm.strallPlayerItem,json);
 						PlayerPrefs.Save();
 					}else{
 						if(nydusworm.scrBuyItem){
@@ -106,7 +106,7 @@ public class initMaiGame : MonoBehaviour {
 								if(nydusworm.scrBuyItem){
 								}
 								dict = JsonReader.Deserialize (PlayerPrefs.GetString(nydusworm.strallPlayerItem)) as Dictionary<string, object>;
-								leon = JsonWriter.Serialize(dict);
+								json = JsonWriter.Serialize(dict);
 								if(nydusworm.scrBuyItem){
 								}
 								//searchObject
@@ -121,8 +121,8 @@ public class initMaiGame : MonoBehaviour {
 								//new Item
 								if(!found){
 									dict.Add(nydusworm.ItemSell[i].GetComponent<eId>().name,nydusworm.strNol);
-									leon = JsonWriter.Serialize(dict);
-									PlayerPrefs.SetString(nydusworm.strallPlayerItem,leon);
+									json = JsonWriter.Serialize(dict);
+									PlayerPrefs.SetString(nydusworm.strallPlayerItem,json);
 									PlayerPrefs.Save();
 									if(nydusworm.scrBuyItem){
 									}
@@ -135,9 +135,9 @@ public class initMaiGame : MonoBehaviour {
 			if(type == nydusworm.tpStartCharging){
 				children = ItemSet.GetComponentsInChildren<Transform>();
 				dict = JsonReader.Deserialize (PlayerPrefs.GetString(nydusworm.strallPlayerItem)) as Dictionary<string, object>;
-				leon = JsonWriter.Serialize(dict);
+				json = JsonWriter.Serialize(dict);
 				if(nydusworm.scrBuyItem){
-					Debug.Log("leonmon "+leon);
+					Debug.Log("leonmon "+json);
 					Debug.Log("INIT JING ");
 				}
 				target = dict.GetEnumerator ();
@@ -160,7 +160,7 @@ public class initMaiGame : MonoBehaviour {
 										children[ii].active = false;
 										children[ii].GetComponent<scoreMode>().equipButton.active = true;
 										children[ii].GetComponent<scoreMode>().equipButton.GetComponent<equipItem>().restart();
-										leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+										json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
 										if(nydusworm.scrEquipItem){
 										}
 										bool isEquipped = nydusworm.cekValueJson(target.Current.Key,PlayerPrefs.GetString(nydusworm.strPlayerSetting),target,dict);

@@ -10,7 +10,7 @@ public class initPlayer : MonoBehaviour {
 	teleport[] ts;
 	GameObject[] Honker;
 	Dictionary<string, object> dict;
-	string leon;
+	string json;
 	Dictionary<string, object>.Enumerator target;
 	// Use this for initialization
 	void Start () {
@@ -32,19 +32,19 @@ public class initPlayer : MonoBehaviour {
 						dict.Add (nydusworm.Equipment [i].GetComponent<eId> ().name, string.Empty);
 					}
 				}
-				leon = JsonWriter.Serialize (dict);
-				PlayerPrefs.SetString (nydusworm.strBuyItem, leon);
+				json = JsonWriter.Serialize (dict);
+				PlayerPrefs.SetString (nydusworm.strBuyItem, json);
 				PlayerPrefs.Save ();
 			}
 
 
-			string backweared = string.Empty;
+			string savedSetting = string.Empty;
 
 			if (nydusworm.scrButtonCSynch) {
 				dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
-				leon = JsonWriter.Serialize (dict);
-				backweared = leon;
-				Debug.Log ("strPlayerSetting " + leon );
+				json = JsonWriter.Serialize (dict);
+				savedSetting = json;
+				Debug.Log ("strPlayerSetting " + json );
 			}
 
 
@@ -54,8 +54,8 @@ public class initPlayer : MonoBehaviour {
 				ts = TombolParent.GetComponentsInChildren <teleport> ();
 				target = dict.GetEnumerator ();
 				if (nydusworm.scrBuyEquipment) {
-					leon = JsonWriter.Serialize (dict);
-					Debug.Log ("leon0 " + leon);
+					json = JsonWriter.Serialize (dict);
+					Debug.Log ("leon0 " + json);
 				}
 
 				for (int j = 0; j < dict.Count; j++) {
@@ -75,11 +75,11 @@ public class initPlayer : MonoBehaviour {
 					}
 				}
 				if (nydusworm.scrButtonCSynch) {
-					PlayerPrefs.SetString (nydusworm.strPlayerSetting, backweared);
+					PlayerPrefs.SetString (nydusworm.strPlayerSetting, savedSetting);
 					PlayerPrefs.Save ();
 					dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
-					leon = JsonWriter.Serialize (dict);
-					Debug.Log ("strPlayerSettingAfter " + leon);
+					json = JsonWriter.Serialize (dict);
+					Debug.Log ("strPlayerSettingAfter " + json);
 
 					target = dict.GetEnumerator ();
 
@@ -98,12 +98,12 @@ public class initPlayer : MonoBehaviour {
 						}
 					}
 					if (nydusworm.scrButtonCSynch) {
-						PlayerPrefs.SetString (nydusworm.strPlayerSetting, backweared);
+						PlayerPrefs.SetString (nydusworm.strPlayerSetting, savedSetting);
 						PlayerPrefs.Save ();
 						dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
-						leon = JsonWriter.Serialize (dict);
+						json = JsonWriter.Serialize (dict);
 						if (nydusworm.scrParentError) {
-							Debug.Log ("strPlayerSettingAfter " + leon);
+							Debug.Log ("strPlayerSettingAfter " + json);
 							Debug.Log ("LXL " + character.GetComponentsInChildren<Transform> ().Length);
 						}
 
@@ -130,10 +130,10 @@ public class initPlayer : MonoBehaviour {
 						}
 					}
 				}
-				leon = JsonWriter.Serialize (dict);
+				json = JsonWriter.Serialize (dict);
 				if (nydusworm.scrButtonCSynch) {
 					dict = JsonReader.Deserialize (PlayerPrefs.GetString (nydusworm.strPlayerSetting)) as Dictionary<string, object>;
-					leon = JsonWriter.Serialize (dict);
+					json = JsonWriter.Serialize (dict);
 					target = dict.GetEnumerator ();
 				}
 			}

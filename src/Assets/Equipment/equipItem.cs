@@ -22,7 +22,7 @@ public class equipItem : MonoBehaviour {
 	//json
 	private Dictionary<string, object> dict;
 	private Dictionary<string, object>.Enumerator target;
-	private string leon;
+	private string json;
 	private string joestar;
 	//audittombol
 	private GameObject parentOfGame;
@@ -99,33 +99,33 @@ public class equipItem : MonoBehaviour {
 		}
 		return false;
 	}
-	public string jsonValueCleaner(string leonK,string nanyainC,Dictionary<string, object>.Enumerator targetA,Dictionary<string, object> dictE){
-		dictE = JsonReader.Deserialize(leonK) as Dictionary<string, object>;
-		targetA = dictE.GetEnumerator();
-		if(nydusworm.scrJsonModeBannedUpdate){nydusworm.initDestroyer(dictE.Count);}
-		for(int i=0;i<dictE.Count;i++){
-			targetA.MoveNext();
+	public string jsonValueCleaner(string json,string value,Dictionary<string, object>.Enumerator target,Dictionary<string, object> dict){
+		dict = JsonReader.Deserialize(json) as Dictionary<string, object>;
+		target = dict.GetEnumerator();
+		if(nydusworm.scrJsonModeBannedUpdate){nydusworm.initDestroyer(dict.Count);}
+		for(int i=0;i<dict.Count;i++){
+			target.MoveNext();
 			if(nydusworm.scrEquipItem){
 			}
-			if(targetA.Current.Value as string == nanyainC){
+			if(target.Current.Value as string == value){
 				if(nydusworm.scrJsonModeBannedUpdate){
 					string nilai = nydusworm.strKosongDoang;
-					nydusworm.updateDestroyer(targetA.Current.Key,nilai);
+					nydusworm.updateDestroyer(target.Current.Key,nilai);
 				}
 			}
 		};
 		if(nydusworm.scrEquipItem){
-			leonK = JsonWriter.Serialize(nydusworm.commitDestroyer(dictE));
+			json = JsonWriter.Serialize(nydusworm.commitDestroyer(dict));
 		}
-		return leonK;
+		return json;
 	}
 	private void buang_value(string val){
-		leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
-		leon = nydusworm.jsonValueCleaner(leon,val,target,dict);
+		json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+		json = nydusworm.jsonValueCleaner(json,val,target,dict);
 		if(nydusworm.scrEquipItem){
-			Debug.Log("Buang "+leon);
+			Debug.Log("Buang "+json);
 		}
-		PlayerPrefs.SetString(nydusworm.strPlayerSetting,leon);
+		PlayerPrefs.SetString(nydusworm.strPlayerSetting,json);
 		PlayerPrefs.Save();
 	}
 	private void acak_acakJson(bool valueMyX){
@@ -149,8 +149,8 @@ public class equipItem : MonoBehaviour {
 				for (int i =0; i < barangDaganganId.statusPlayer.Length; i++) {
 					if(nydusworm.scrEquipItem){
 					}
-					leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
-					dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+					json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+					dict = JsonReader.Deserialize (json) as Dictionary<string, object>;
 					if(nydusworm.scrEquipItem){
 					}
 					joestar = barangDaganganId.statusPlayer [i];
@@ -163,8 +163,8 @@ public class equipItem : MonoBehaviour {
 				if(nydusworm.scrEquipItem){
 				}
 				for (int i =0; i < barangDaganganId.statusPlayer.Length; i++) {
-					leon = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
-					dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+					json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
+					dict = JsonReader.Deserialize (json) as Dictionary<string, object>;
 					target = dict.GetEnumerator ();
 					if(nydusworm.scrJsonModeBannedUpdate){nydusworm.initDestroyer(dict.Count);}
 					for (int ii = 0; ii < dict.Count; ii++) {
@@ -180,12 +180,12 @@ public class equipItem : MonoBehaviour {
 						}
 					}
 					dict = nydusworm.commitDestroyer(dict);
-					leon = JsonWriter.Serialize(dict);
-					PlayerPrefs.SetString(nydusworm.strPlayerSetting,leon);
+					json = JsonWriter.Serialize(dict);
+					PlayerPrefs.SetString(nydusworm.strPlayerSetting,json);
 					PlayerPrefs.Save();
 				}
 				if(nydusworm.scrEquipItem){
-					Debug.Log ("Dancing  "+leon);
+					Debug.Log ("Dancing  "+json);
 				}
 			}
 		}
@@ -193,8 +193,8 @@ public class equipItem : MonoBehaviour {
 	private void madoka_magica_auditEquip(){
 		if(nydusworm.scrEquipItemAuditTombol){
 		}
-		leon = PlayerPrefs.GetString (nydusworm.strPlayerSetting);
-		dict = JsonReader.Deserialize (leon) as Dictionary<string, object>;
+		json = PlayerPrefs.GetString (nydusworm.strPlayerSetting);
+		dict = JsonReader.Deserialize (json) as Dictionary<string, object>;
 		children = playerObject.GetComponentsInChildren<Transform>();
 		for(int i=0;i<children.Length;i++){
 			if(children[i].GetComponent<eId>()!=null && !children[i].GetComponent<eId>().isGhost){

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 public class teleport : MonoBehaviour {
 	public string[] note;
-	string leon;
+	string json;
 	public GameObject objectScreen;
 	public GameObject objectScreenParent;
 	public GameObject equipScreenSummon;
@@ -49,7 +49,6 @@ public class teleport : MonoBehaviour {
 	JsonStringValue jsv;
 	Dictionary<string, object> dict;
 	Dictionary<string, object>.Enumerator target;
-	string lol;
 	
 	void Start () {
 		if(nydusworm.scrBuySomething){
@@ -382,9 +381,9 @@ public class teleport : MonoBehaviour {
 			if(nydusworm.scrJsonModeBannedUpdate){
 				dict = nydusworm.commitDestroyer(dict);
 			}
-			leon = JsonWriter.Serialize(dict);
+			json = JsonWriter.Serialize(dict);
 			
-			PlayerPrefs.SetString(nydusworm.strPlayerSetting,leon);
+			PlayerPrefs.SetString(nydusworm.strPlayerSetting,json);
 			PlayerPrefs.Save();
 	}
 	
@@ -406,14 +405,14 @@ public class teleport : MonoBehaviour {
 				nydusworm.updateDestroyer(target.Current.Key,nydusworm.tpSold.ToString());
 			 }
         }
-		leon = JsonWriter.Serialize(dict);
+		json = JsonWriter.Serialize(dict);
 		
 		if(nydusworm.scrJsonModeBannedUpdate){
 			dict = nydusworm.commitDestroyer(dict);
 		}
-		leon = JsonWriter.Serialize(dict);
+		json = JsonWriter.Serialize(dict);
 		
-		PlayerPrefs.SetString(nydusworm.strBuyItem,leon);
+		PlayerPrefs.SetString(nydusworm.strBuyItem,json);
 		PlayerPrefs.Save();
 		}
 	}
@@ -580,8 +579,8 @@ public class teleport : MonoBehaviour {
 				}
 				}
 			}
-			lol = JsonWriter.Serialize(dict);
-			PlayerPrefs.SetString(nydusworm.strPlayerSetting,lol);
+			json = JsonWriter.Serialize(dict);
+			PlayerPrefs.SetString(nydusworm.strPlayerSetting,json);
 			PlayerPrefs.Save();
 		}
 	}

@@ -630,31 +630,31 @@ return dict;
 
 
 
-	public static string jsonValueCleaner(string leonK  , string nanyainC ,Dictionary<string, object>.Enumerator targetA , Dictionary<string, object> dictE ){
+	public static string jsonValueCleaner(string json  , string value ,Dictionary<string, object>.Enumerator target , Dictionary<string, object> dict ){
 
-			dictE = JsonReader.Deserialize(leonK) as Dictionary<string, object>;
-			targetA = dictE.GetEnumerator();
+			dict = JsonReader.Deserialize(json) as Dictionary<string, object>;
+			target = dict.GetEnumerator();
 			if(scrJsonModeBannedUpdate){
-					initDestroyer(dictE.Count);
+					initDestroyer(dict.Count);
 			}
 
-			for(int i = 0; i < dictE.Count; i++){
-			targetA.MoveNext();
+			for(int i = 0; i < dict.Count; i++){
+			target.MoveNext();
 
-				if(targetA.Current.Value as string == nanyainC){
+				if(target.Current.Value as string == value){
 					if(scrJsonModeBannedUpdate){
 						string lol = strKosongDoang ;
-							updateDestroyer(  targetA.Current.Key, lol);
+							updateDestroyer(  target.Current.Key, lol);
 
 					}
 				}
 
 			}
 			if(scrEquipItem){
-			dictE = commitDestroyer(dictE);
-			leonK = JsonWriter.Serialize(dictE);
+			dict = commitDestroyer(dict);
+			json = JsonWriter.Serialize(dict);
 			}
-			return leonK ;
+			return json ;
 
 
 	}
@@ -662,46 +662,46 @@ return dict;
 
 
 
-	public static string jsonKeyCleaner(string leonK  , string nanyainC ,Dictionary<string, object>.Enumerator targetA , Dictionary<string, object> dictE ){
+	public static string jsonKeyCleaner(string json  , string key ,Dictionary<string, object>.Enumerator target , Dictionary<string, object> dict ){
 
-			dictE = JsonReader.Deserialize(leonK) as Dictionary<string, object>;
-			targetA = dictE.GetEnumerator();
+			dict = JsonReader.Deserialize(json) as Dictionary<string, object>;
+			target = dict.GetEnumerator();
 			if(scrJsonModeBannedUpdate){
-					initDestroyer(dictE.Count);
+					initDestroyer(dict.Count);
 			}
 
-			for(int i = 0; i < dictE.Count; i++){
-			targetA.MoveNext();
+			for(int i = 0; i < dict.Count; i++){
+			target.MoveNext();
 
-				if(targetA.Current.Key == nanyainC){
+				if(target.Current.Key == key){
 					if(scrJsonModeBannedUpdate){
 						string lol = strKosongDoang;
-							updateDestroyer(  targetA.Current.Key, lol);
+							updateDestroyer(  target.Current.Key, lol);
 
 					}
 				}
 
 			}
-			dictE = commitDestroyer(dictE);
-			leonK = JsonWriter.Serialize(dictE);
-			return leonK ;
+			dict = commitDestroyer(dict);
+			json = JsonWriter.Serialize(dict);
+			return json ;
 
 
 	}
 
 
 
-	public static bool cekValueJson(string lala , string momo ,Dictionary<string, object>.Enumerator target , Dictionary<string, object> dict  ){
+	public static bool cekValueJson(string value , string json ,Dictionary<string, object>.Enumerator target , Dictionary<string, object> dict  ){
 
 				bool enuuk = false ;
 
-			dict = JsonReader.Deserialize(momo) as Dictionary<string, object>;
+			dict = JsonReader.Deserialize(json) as Dictionary<string, object>;
 
 				target = dict.GetEnumerator();
 
 			for(int i = 0 ; i < dict.Count; i++){
 				target.MoveNext();
-				if(target.Current.Value as string == lala ){
+				if(target.Current.Value as string == value ){
 						enuuk = true;
 						return enuuk ;
 
