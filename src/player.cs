@@ -35,7 +35,7 @@ public class player : MonoBehaviour
 			this.json = "{\"head\":\"\",\"body\":\"armor aneh\",\"effect\":\"\",\"accessories\":\"\"}";
 			this.json = PlayerPrefs.GetString(nydusworm.strPlayerSetting);
 			this.dict = (JsonReader.Deserialize(this.json) as Dictionary<string, object>);
-			nydusworm.nuclearRush(this.dict, this.playerObject, nydusworm.Equipment[0]);
+			nydusworm.summonEquipment(this.dict, this.playerObject, nydusworm.Equipment[0]);
 		}
 		if (nydusworm.scrCharacterSetting)
 		{

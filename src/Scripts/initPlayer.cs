@@ -109,7 +109,7 @@ public class initPlayer : MonoBehaviour {
 
 						target = dict.GetEnumerator ();
 
-							nydusworm.nuclearRush (dict, character, null);
+							nydusworm.summonEquipment (dict, character, null);
 						
 
 

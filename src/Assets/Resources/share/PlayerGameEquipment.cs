@@ -547,13 +547,11 @@ public static void updateDestroyer (string key, string value){
 }
 
 public static  System.Collections.Generic.Dictionary<string, object> commitDestroyer(System.Collections.Generic.Dictionary<string, object> dict){
-string lom = JsonWriter.Serialize(dict);
-
 for(int a = 0 ; a < dict.Count; a++){
-	string kuk = keyD[a];
-	string cuk = valueD[a];
-	if(kuk != null && cuk != null ){
-		dict[kuk] = cuk;
+	string key = keyD[a];
+	string value = valueD[a];
+	if(key != null && value != null ){
+		dict[key] = value;
 	}
 }
 return dict;
@@ -622,7 +620,7 @@ return dict;
 					Debug.Log("hunter " + lom);
 				}
 
-				dict["head"] = "kira" ;
+				dict[strHead] = "kira" ;
 
 			return dict;
 
@@ -643,8 +641,7 @@ return dict;
 
 				if(target.Current.Value as string == value){
 					if(scrJsonModeBannedUpdate){
-						string lol = strKosongDoang ;
-							updateDestroyer(  target.Current.Key, lol);
+						updateDestroyer(  target.Current.Key, strKosongDoang);
 
 					}
 				}
@@ -675,8 +672,7 @@ return dict;
 
 				if(target.Current.Key == key){
 					if(scrJsonModeBannedUpdate){
-						string lol = strKosongDoang;
-							updateDestroyer(  target.Current.Key, lol);
+						updateDestroyer(  target.Current.Key, strKosongDoang);
 
 					}
 				}
@@ -693,8 +689,6 @@ return dict;
 
 	public static bool cekValueJson(string value , string json ,Dictionary<string, object>.Enumerator target , Dictionary<string, object> dict  ){
 
-				bool enuuk = false ;
-
 			dict = JsonReader.Deserialize(json) as Dictionary<string, object>;
 
 				target = dict.GetEnumerator();
@@ -702,15 +696,14 @@ return dict;
 			for(int i = 0 ; i < dict.Count; i++){
 				target.MoveNext();
 				if(target.Current.Value as string == value ){
-						enuuk = true;
-						return enuuk ;
+						return true;
 
 
 				}
 			}
 
 
-			return enuuk ;
+			return false;
 
 
 	}
@@ -719,11 +712,11 @@ return dict;
 
 
 
-	public static void nuclearRush(Dictionary<string, object> jcs , 
+	public static void summonEquipment(Dictionary<string, object> dict , 
 		GameObject equipSummonerParent , GameObject equipScreenSummoner){
 
-				target = jcs.GetEnumerator();
-		for(int i = 0; i < jcs.Count ; i++){
+				target = dict.GetEnumerator();
+		for(int i = 0; i < dict.Count ; i++){
 			target.MoveNext();
 			if(target.Current.Value as string != string.Empty ){
 						for(int j = 0; j < Equipment.Length ; j++){
@@ -779,7 +772,7 @@ return dict;
 		}
 	}
 
-public static void playerGenerator(Dictionary<string, object> jcs ,
+public static void playerGenerator(Dictionary<string, object> dict ,
 	Component[] children ,
 	GameObject equipSummonerParent ,
 	GameObject equipScreenSummon , 
@@ -792,17 +785,17 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 		for(int i = 0; i < children.Length ; i++){
 			if(children[i].GetComponent<eId>() != null ){
 
-				bool destroyNihSister = true;
+				bool destroy = true;
 
-				target = jcs.GetEnumerator();
+				target = dict.GetEnumerator();
 
-				for(int a = 0 ; a < jcs.Count ; a++){
+				for(int a = 0 ; a < dict.Count ; a++){
 					target.MoveNext();
 					
 		
 							if(children[i].GetComponent<eId>().name  ==   target.Current.Value as string ){
 
-										destroyNihSister = false;
+										destroy = false;
 										break;
 
 							}
@@ -812,7 +805,7 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 				}
 
 
-				if(destroyNihSister){
+				if(destroy){
 							Object.Destroy(children[i].gameObject);
 				}
 
@@ -826,10 +819,10 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 
 
 
-		target = jcs.GetEnumerator();
+		target = dict.GetEnumerator();
 
 
-		for(int j = 0 ; j < jcs.Count ; j++){
+		for(int j = 0 ; j < dict.Count ; j++){
 			target.MoveNext();
 
 
@@ -844,14 +837,14 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 
 
 					children =  equipSummonerParent.GetComponentsInChildren<Component>() ;
-					bool bikibkibki = true;
+					bool summon = true;
 					for(int a = 0; a < children.Length; a++){
 						if(    equipScreenSummon != null && children[a].GetComponent<eId>() != null   ){
 								if( 
 									children[a].GetComponent<eId>().name  == equipScreenSummon.GetComponent<eId>().name
 
 									){
-										bikibkibki = false;
+										summon = false;
 										break;
 
 
@@ -864,7 +857,7 @@ public static void playerGenerator(Dictionary<string, object> jcs ,
 
 
 
-					if(bikibkibki){
+					if(summon){
 
 							for(int i = 0 ; i < Equipment.Length ; i++){
 									if(
