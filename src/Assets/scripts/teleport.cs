@@ -52,12 +52,12 @@ public class teleport : MonoBehaviour {
 	
 	void Start () {
 		if(nydusworm.scrBuySomething){
-			trollStart();
+			initEquip();
 		}
 	}
 
 	void Update () {
-		portele();
+		teleEscape();
 		
 		if(nydusworm.scrMatiNyalainKeyboard){
 		try{
@@ -268,7 +268,7 @@ public class teleport : MonoBehaviour {
 		}
 	}
 	
-	void portele(){
+	void teleEscape(){
 		if(nydusworm.scrTele){
 			if(type == nydusworm.tpBackScene){
 				if(Input.GetKeyDown(KeyCode.Escape)) {
@@ -289,7 +289,7 @@ public class teleport : MonoBehaviour {
 	public void tele(){
 		if(nydusworm.scrSampleCheat){
 			if(type == nydusworm.tpCheatSample){
-				new scoreMode().beliBarang("templar- equip");
+				new scoreMode().beliBarang(nydusworm.strTemplarEquip);
 			}
 		}
 		
@@ -342,24 +342,24 @@ public class teleport : MonoBehaviour {
 		}
 		else if(type == nydusworm.tpEquip){
 			if(nydusworm.scrButtonCSynchError)
-				rageMode();
+				unequip();
 				if(nydusworm.scrPlayerEquipment)
-					doshKing();
+					toggleEquip();
 		}
 	}
 	
-	void rageMode(){
+	void unequip(){
 			children = equipSummonerParent.GetComponentsInChildren<Transform>();
 			if(nydusworm.scrButtonCSynchError)
 			Debug.Log("haha x " + children.Length);
 			
-			string macan = string.Empty;
+			string removed = string.Empty;
 			for (int a = 0; a < children.Length; a++){
 				if(children[a].active)
 				if(children[a].GetComponent<eId>() != null)
 				if(children[a].GetComponent<eId>().name == equipSummoner.GetComponent<eId>().name){
 					children[a].GetComponent<eId>().selfDestroy();
-					macan = children[a].GetComponent<eId>().name;
+					removed = children[a].GetComponent<eId>().name;
 					break;
 				}
 			}
@@ -373,7 +373,7 @@ public class teleport : MonoBehaviour {
 			{
 				 target.MoveNext();
 				if(nydusworm.scrJsonModeBannedUpdate){
-				if(macan == target.Current.Value as string){
+				if(removed == target.Current.Value as string){
 						nydusworm.updateDestroyer(target.Current.Key,string.Empty);
 				}
 				}
@@ -405,7 +405,6 @@ public class teleport : MonoBehaviour {
 				nydusworm.updateDestroyer(target.Current.Key,nydusworm.tpSold.ToString());
 			 }
         }
-		json = JsonWriter.Serialize(dict);
 		
 		if(nydusworm.scrJsonModeBannedUpdate){
 			dict = nydusworm.commitDestroyer(dict);
@@ -421,7 +420,7 @@ public class teleport : MonoBehaviour {
 		if(nydusworm.scrBuySomething){
 			objectScreen.GetComponent<teleport>().equipSummonerParent = equipSummonerParent;
 			objectScreen.GetComponent<teleport>().equipSummoner = equipSummoner;
-			objectScreen.GetComponent<teleport>().trollStart();
+			objectScreen.GetComponent<teleport>().initEquip();
 			objectScreen.active = true;
 			gameObject.active = false;
 		}
@@ -431,7 +430,7 @@ public class teleport : MonoBehaviour {
 		if(nydusworm.scrBuySomething){
 			objectScreen.GetComponent<teleport>().equipSummonerParent = equipSummonerParent;
 			objectScreen.GetComponent<teleport>().equipSummoner = equipSummoner;
-			objectScreen.GetComponent<teleport>().trollStart();
+			objectScreen.GetComponent<teleport>().initEquip();
 			objectScreen.active = true;
 			gameObject.active = false;
 		}
@@ -462,7 +461,7 @@ public class teleport : MonoBehaviour {
 	}
 
 
-	public void doshKing(){
+	public void toggleEquip(){
 	
 		if(nydusworm.scrButtonCSynch)
 		Debug.Log("dosh " + ehue);
@@ -481,17 +480,17 @@ public class teleport : MonoBehaviour {
 		gameObject.GetComponent<SpriteRenderer>().sprite = objectSprite[ehue];
 	}
 	
-	void loadsOfMKII(int hoho){
+	void loadsOfMKII(int leHue){
 		if(nydusworm.scrButtonCSynch)
 		Debug.Log("LOADS ");
 		
-		bool veto = false;
+		bool equip = false;
 		
-		if(hoho == 0){
-			veto = true;
+		if(leHue == 0){
+			equip = true;
 		}
-		else if(hoho == 1){
-			veto = false;
+		else if(leHue == 1){
+			equip = false;
 		}
 		
 		valueEdit = string.Empty;
@@ -514,7 +513,7 @@ public class teleport : MonoBehaviour {
 						if(nydusworm.scrPlayerEquipmentInventorySystem){
 							valueEdit = target.Current.Value as string;
 						}
-						if(veto){
+						if(equip){
 							if(nydusworm.scrJsonModeBannedUpdate){
 								nydusworm.updateDestroyer(target.Current.Key,equipSummoner.GetComponent<eId>().name);
 							}
@@ -570,12 +569,12 @@ public class teleport : MonoBehaviour {
 				}
 
 			if(nydusworm.scrPlayerUpdateIcon){
-				if(veto){
+				if(equip){
 				if(nydusworm.scrJsonMode){
-					playerCrawlingChaosMKII(dict);
+					playerUpdateIconMKII(dict);
 				}
 				else{
-					playerCrawlingChaos(jcs);
+					playerUpdateIcon(jcs);
 				}
 				}
 			}
@@ -585,14 +584,14 @@ public class teleport : MonoBehaviour {
 		}
 	}
 	
-	void loadsOf(int hoho){
-		bool veto = false;
+	void loadsOf(int leHue){
+		bool equip = false;
 		
-		if(hoho == 0){
-			veto = true;
+		if(leHue == 0){
+			equip = true;
 		}
-		else if(hoho == 1){
-			veto = false;
+		else if(leHue == 1){
+			equip = false;
 		}
 		
 		valueEdit = string.Empty;
@@ -600,9 +599,9 @@ public class teleport : MonoBehaviour {
 		
 		if(nydusworm.scrTouchMode){
 			JsonWriterSettings settings = new JsonWriterSettings();
-			JsonReaderSettings settings2 = new JsonReaderSettings();
-			settings2.TypeHintName = "__type";
-			JsonReader reader2 = new JsonReader("output.", settings2);
+			JsonReaderSettings readerSettings = new JsonReaderSettings();
+			readerSettings.TypeHintName = "__type";
+			JsonReader reader = new JsonReader("output.", readerSettings);
 			settings.PrettyPrint = false;
 		}
 		else{
@@ -619,7 +618,7 @@ public class teleport : MonoBehaviour {
 							if(nydusworm.scrPlayerEquipmentInventorySystem){
 								valueEdit = jsv.Value;
 							}
-							if(veto){
+							if(equip){
 								jsv.Value = equipSummoner.GetComponent<eId>().name;
 								if(nydusworm.scrPlayerEquipmentInventorySystem){
 									valueFill = equipSummoner.GetComponent<eId>().name;
@@ -660,12 +659,12 @@ public class teleport : MonoBehaviour {
 				}
 	
 				if(nydusworm.scrPlayerUpdateIcon){
-					if(veto){
+					if(equip){
 						if(nydusworm.scrJsonMode){
-							playerCrawlingChaosMKII(dict);
+							playerUpdateIconMKII(dict);
 						}
 						else{
-							playerCrawlingChaos(jcs);
+							playerUpdateIcon(jcs);
 						}
 					}
 				}
@@ -675,21 +674,20 @@ public class teleport : MonoBehaviour {
 		}
 }
 	
-	void playerCrawlingChaosMKII(Dictionary<string, object> jcs){
+	void playerUpdateIconMKII(Dictionary<string, object> dict){
 	if(nydusworm.scrPlayerUpdateIcon){
 		for (int i = 0; i < nydusworm.ButtonEquipment.Length; i++){
 			if(nydusworm.ButtonEquipment[i].active){
 				summoner = nydusworm.ButtonEquipment[i].GetComponent<teleport>().equipSummoner;
-				int hoho = 0;
-				hoho = nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue;
+				int savedHue = nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue;
 				nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue = 0;
 				nydusworm.ButtonEquipment[i].GetComponent<SpriteRenderer>().sprite = objectSprite[nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue];
-					target = jcs.GetEnumerator();
-					for (int j = 0; j < jcs.Count; j++)
+					target = dict.GetEnumerator();
+					for (int j = 0; j < dict.Count; j++)
 					{
 						target.MoveNext();
 						if(summoner.GetComponent<eId>().name == target.Current.Value as string){
-							nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue = hoho;
+							nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue = savedHue;
 							nydusworm.ButtonEquipment[i].GetComponent<SpriteRenderer>().sprite = objectSprite[nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue];
 							break;
 						}
@@ -699,20 +697,19 @@ public class teleport : MonoBehaviour {
 	}
 	}
 	
-	void playerCrawlingChaos(JsonObjectCollection jcs){
+	void playerUpdateIcon(JsonObjectCollection jcs){
 	if(nydusworm.scrPlayerUpdateIcon){
 		for (int i = 0; i < nydusworm.ButtonEquipment.Length; i++){
 			if(nydusworm.ButtonEquipment[i].active){
 				summoner = nydusworm.ButtonEquipment[i].GetComponent<teleport>().equipSummoner;
-				int hoho = 0;
-				hoho = nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue;
+				int savedHue = nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue;
 				nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue = 0;
 				nydusworm.ButtonEquipment[i].GetComponent<SpriteRenderer>().sprite = objectSprite[nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue];
 					for (int j = 0; j < jcs.Count; j++)
 					{
 						jsv = jcs[j] as JsonStringValue;
 						if(summoner.GetComponent<eId>().name == jsv.Value){
-							nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue = hoho;
+							nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue = savedHue;
 							nydusworm.ButtonEquipment[i].GetComponent<SpriteRenderer>().sprite = objectSprite[nydusworm.ButtonEquipment[i].GetComponent<teleport>().ehue];
 							break;
 						}
@@ -722,22 +719,22 @@ public class teleport : MonoBehaviour {
 	}
 	}
 
-	void playerGeneratorMKII(Dictionary<string, object> jcs){
+	void playerGeneratorMKII(Dictionary<string, object> dict){
 		children = equipSummonerParent.GetComponentsInChildren<Component>();
 			for (int i = 0; i < children.Length; i++)
 			{
 				if(children[i].GetComponent<eId>() != null){
-					bool veto = true;
-					target = jcs.GetEnumerator();
-						for (int j = 0; j < jcs.Count; j++)
+					bool destroy = true;
+					target = dict.GetEnumerator();
+						for (int j = 0; j < dict.Count; j++)
 					{
 						target.MoveNext();
 						if(children[i].GetComponent<eId>().name == target.Current.Value as string){
-							veto = false;
+							destroy = false;
 							break;
 						}
 					}
-					if(veto){
+					if(destroy){
 					if(nydusworm.scrButtonCSynch)
 						Debug.Log("a");
 						Destroy(children[i].gameObject);
@@ -745,8 +742,8 @@ public class teleport : MonoBehaviour {
 				}
 			}
 
-		target = jcs.GetEnumerator();
-			for (int i = 0; i < jcs.Count; i++)
+		target = dict.GetEnumerator();
+			for (int i = 0; i < dict.Count; i++)
 			{
 				target.MoveNext();
 				if(target.Current.Value as string == string.Empty){
@@ -754,18 +751,18 @@ public class teleport : MonoBehaviour {
 				}
 				
 				children = equipSummonerParent.GetComponentsInChildren<Component>();
-				bool veto = true;
+				bool summon = true;
 					for (int j = 0; j < children.Length; j++)
 					{
 						if(equipScreenSummon != null)
 						if(children[j].GetComponent<eId>() != null){
 						if(children[j].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
-							veto = false;
+							summon = false;
 							break;
 						}
 						}
 					}
-					if(veto){
+					if(summon){
 						if(nydusworm.scrPlayerGeneratorBug){
 							Debug.Log("Caster ");
 						}
@@ -791,16 +788,16 @@ public class teleport : MonoBehaviour {
 			for (int i = 0; i < children.Length; i++)
 			{
 				if(children[i].GetComponent<eId>() != null){
-					bool veto = true;
+					bool destroy = true;
 						for (int j = 0; j < jcs.Count; j++)
 					{
 						jsv = jcs[j] as JsonStringValue;
 						if(children[i].GetComponent<eId>().name == jsv.Value){
-							veto = false;
+							destroy = false;
 							break;
 						}
 					}
-					if(veto){
+					if(destroy){
 					if(nydusworm.scrButtonCSynch)
 						Debug.Log("b");
 						Destroy(children[i].gameObject);
@@ -816,18 +813,18 @@ public class teleport : MonoBehaviour {
 				}
 				
 				children = equipSummonerParent.GetComponentsInChildren<Component>();
-				bool veto = true;
+				bool summon = true;
 					for (int j = 0; j < children.Length; j++)
 					{
 						if(equipScreenSummon != null)
 						if(children[j].GetComponent<eId>() != null){
 						if(children[j].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
-							veto = false;
+							summon = false;
 							break;
 						}
 						}
 					}
-					if(veto){
+					if(summon){
 						for (int j = 0; j < nydusworm.Equipment.Length; j++)
 					{
 						if(equipSummoner.GetComponent<eId>() != null)
@@ -845,7 +842,7 @@ public class teleport : MonoBehaviour {
 			}
 	}
 	
-	public void trollStart(){
+	public void initEquip(){
 		if(type == nydusworm.tpEquip){
 			if(nydusworm.scrEquipDestroyer){
 				showObject(0);
@@ -863,7 +860,7 @@ public class teleport : MonoBehaviour {
 		
 		if(leHue == 0){
 			if(nydusworm.scrTouchMode){
-			bool veto = true;
+			bool notShown = true;
 			if(nydusworm.scrTouchMode){
 				for (int i = 0; i < children.Length; i++)
 				{
@@ -871,7 +868,7 @@ public class teleport : MonoBehaviour {
 					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
 						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
-							veto = false;
+							notShown = false;
 						}
 					}
 				}
@@ -883,14 +880,14 @@ public class teleport : MonoBehaviour {
 					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
 						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
-							veto = false;
+							notShown = false;
 						}
 					}
 				}
 			}
 				if(nydusworm.scrButtonCSynch)
-					Debug.Log("loads " + veto);
-				if(veto) {
+					Debug.Log("loads " + notShown);
+				if(notShown) {
 					if (nydusworm.scrPlayerEquipment){
 						if(nydusworm.scrJsonMode){
 							loadsOfMKII(leHue);
@@ -902,7 +899,7 @@ public class teleport : MonoBehaviour {
 				}
 			}
 			else{
-			bool veto = true;
+			bool notShown = true;
 			if(nydusworm.scrTouchMode){
 				for (int i = 0; i < children.Length; i++)
 				{
@@ -910,7 +907,7 @@ public class teleport : MonoBehaviour {
 					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
 						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
-							veto = false;
+							notShown = false;
 						}
 					}
 				}
@@ -922,12 +919,12 @@ public class teleport : MonoBehaviour {
 					if(children[i].GetComponent<eId>() != null){
 						if(equipSummoner.GetComponent<eId>() != null)
 						if(children[i].GetComponent<eId>().name == equipScreenSummon.GetComponent<eId>().name){
-							veto = false;
+							notShown = false;
 						}
 					}
 				}
 			}
-				if(veto){
+				if(notShown){
 					if(nydusworm.scrPlayerEquipment){
 						if(nydusworm.scrJsonMode){
 							loadsOfMKII(leHue);
@@ -1009,11 +1006,11 @@ public class teleport : MonoBehaviour {
 	private void CommitD(Dictionary<string, object> dict){
 		for (int i = 0; i < dict.Count; i++)
         {
-			string xo = nydusworm.keyD[0];
-			string xi = nydusworm.valueD[0];
-			if(xo != null)
-			if(xi != null)
-			dict[xo] = xi; 
+			string key = nydusworm.keyD[0];
+			string value = nydusworm.valueD[0];
+			if(key != null)
+			if(value != null)
+			dict[key] = value; 
         }
 	}
 	
