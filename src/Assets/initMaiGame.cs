@@ -19,7 +19,7 @@ public class initMaiGame : MonoBehaviour {
 	private string json;
 	public GameObject[] allEquipment;
 	private eId[] allEquipmentId;
-	private GameObject gyro;
+	private GameObject item;
 	void Start () {
 		if(nydusworm.scrResetData){
 			PlayerPrefs.DeleteAll();
@@ -42,9 +42,9 @@ public class initMaiGame : MonoBehaviour {
 								if(nydusworm.scrEquipItemPlayer){
 									Debug.Log("eId "+nydusworm.ItemSell[ii].GetComponent<eId>().name);
 								}
-								gyro = GameObject.Instantiate(nydusworm.ItemSell[ii]) as GameObject;
+								item = GameObject.Instantiate(nydusworm.ItemSell[ii]) as GameObject;
 								if(nydusworm.scrEquipGontaGantiModel){
-									gyro.transform.parent = modelShop.transform;
+									item.transform.parent = modelShop.transform;
 								}
 								break;
 							}

@@ -8,22 +8,22 @@ public class initPlayer : MonoBehaviour {
 	public GameObject character;
 	Component[] children ;
 	teleport[] ts;
-	GameObject[] Honker;
+	GameObject[] objects;
 	Dictionary<string, object> dict;
 	string json;
 	Dictionary<string, object>.Enumerator target;
 	// Use this for initialization
 	void Start () {
 		if (type == nydusworm.tpDefault) {
-			messHaters ();
-			octavia ();
+			initEquipment ();
+			loadBoughtItems ();
 		}
 	}
 	void Update(){
 		
 	}
 
-	public void octavia(){
+	public void loadBoughtItems(){
 		if (nydusworm.scrBuyEquipment) {//jikalau scrbuyequipment (isinya bolean ya) 
 			if (!PlayerPrefs.HasKey (nydusworm.strBuyItem)) {//jikalau strbuyitem belum tersimpan
 				dict = new Dictionary<string, object> ();
@@ -85,9 +85,9 @@ public class initPlayer : MonoBehaviour {
 
 					if (nydusworm.scrButtonCSynch) {
 
-						for (int i = 0; i < Honker.Length; i++) {
-							if (Honker [i].active) {
-								Honker [i].GetComponent<teleport> ().reset ();
+						for (int i = 0; i < objects.Length; i++) {
+							if (objects [i].active) {
+								objects [i].GetComponent<teleport> ().reset ();
 							}
 						}
 						children = character.GetComponentsInChildren<Transform> ();
@@ -117,11 +117,11 @@ public class initPlayer : MonoBehaviour {
 						for (int i = 0; i < dict.Count; i++) {
 							target.MoveNext ();
 							if (target.Current.Value as string != string.Empty) {//memilih pada item yg terpasang
-								for (int j = 0; j < Honker.Length; j++) {
-									if(Honker [j].active)
+								for (int j = 0; j < objects.Length; j++) {
+									if(objects [j].active)
 									{
-										if (Honker [j].GetComponent<teleport> ().equipSummoner.GetComponent<eId> ().name == target.Current.Value as string) {
-											Honker [j].GetComponent<teleport> ().aktifkan ();//mengaktifkan tombol dimana item dibeli
+										if (objects [j].GetComponent<teleport> ().equipSummoner.GetComponent<eId> ().name == target.Current.Value as string) {
+											objects [j].GetComponent<teleport> ().aktifkan ();//mengaktifkan tombol dimana item dibeli
 											break;
 										}
 									}
@@ -141,7 +141,7 @@ public class initPlayer : MonoBehaviour {
 
 		}
     }
-	void messHaters(){
+	void initEquipment(){
 		if (nydusworm.scrPlayerGenerator) {
 			getEquip ();
 		} 
@@ -160,9 +160,7 @@ public class initPlayer : MonoBehaviour {
 				testdict.Add(nydusworm.strEffect , string.Empty);
 				testdict.Add(nydusworm.strAccessories , string.Empty);
 
-				string nyans = JsonWriter.Serialize(testdict);
-				
-				PlayerPrefs.SetString(nydusworm.strPlayerSetting,nyans);
+				PlayerPrefs.SetString(nydusworm.strPlayerSetting,JsonWriter.Serialize(testdict));
 				PlayerPrefs.Save ();
 			}
 			
@@ -183,31 +181,31 @@ public class initPlayer : MonoBehaviour {
 		}
 	}
 	void getButtonActivator(){
-		Honker = new GameObject[countObjectScreen ()];
-		addButton (Honker);
-		nydusworm.ButtonEquipment = Honker;
+		objects = new GameObject[countObjectScreen ()];
+		addButton (objects);
+		nydusworm.ButtonEquipment = objects;
 	}
 	void getEquip(){
-		Honker = new GameObject[countEquip()];
-		addHonker (Honker);
-		nydusworm.Equipment = Honker;
+		objects = new GameObject[countEquip()];
+		addEquip (objects);
+		nydusworm.Equipment = objects;
 	}
-	void addHonker(GameObject[] Honker ){
+	void addEquip(GameObject[] equipment ){
 		int index = 0;
 		ts = TombolParent.GetComponentsInChildren <teleport> ();
 		for (int i = 0; i < ts.Length; i++) {
 			if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().type == nydusworm.tpBuy && ts [i].gameObject.GetComponent<teleport> ().equipSummoner != null) {
-				Honker [index] = ts [i].gameObject.GetComponent<teleport> ().equipSummoner;
+				equipment [index] = ts [i].gameObject.GetComponent<teleport> ().equipSummoner;
 				index++;
 			}
 		}
 	}
-	void addButton(GameObject[] Honker ){
+	void addButton(GameObject[] buttons ){
 		int index = 0;
 		ts = TombolParent.GetComponentsInChildren <teleport> ();
 		for (int i = 0; i < ts.Length; i++) {
 			if (ts [i].gameObject.GetComponent<teleport> () != null && ts [i].gameObject.GetComponent<teleport> ().type == nydusworm.tpBuy && ts [i].gameObject.GetComponent<teleport> ().objectScreen != null) {
-				Honker [index] = ts [i].gameObject.GetComponent<teleport> ().objectScreen;
+				buttons [index] = ts [i].gameObject.GetComponent<teleport> ().objectScreen;
 				index++;
 			}
 		}

@@ -11,19 +11,19 @@ public class equipItem : MonoBehaviour {
 	public GameObject playerObject;
 	private GameObject barangDagangan;
 	private Component[] children;
-	private Component[] josuke;
+	private Component[] buttons;
 	private eId barangDaganganId;
 	private int mySprite;
 	[HideInInspector]
 	public bool valueMy;
 	[HideInInspector]
 	public GameObject equipSummon;
-	private GameObject dioBrando;
+	private GameObject worn;
 	//json
 	private Dictionary<string, object> dict;
 	private Dictionary<string, object>.Enumerator target;
 	private string json;
-	private string joestar;
+	private string entry;
 	//audittombol
 	private GameObject parentOfGame;
 	private bool opendeal;
@@ -68,14 +68,14 @@ public class equipItem : MonoBehaviour {
 	}
 	public void liatinObjekBarangDagangan(bool valueMyX){
 		if(nydusworm.scrEquipItem){
-			dioBrando = nydusworm.getBocahParentStatic(children,playerObject,barangDaganganId);
+			worn = nydusworm.getBocahParentStatic(children,playerObject,barangDaganganId);
 			if(valueMy){
-				if(dioBrando!=null){
-					dioBrando.GetComponent<eId>().selfDestroy();	
+				if(worn!=null){
+					worn.GetComponent<eId>().selfDestroy();	
 					equipSummon = null;
 				}
 			}else{
-				if(dioBrando==null){
+				if(worn==null){
 					equipSummon = GameObject.Instantiate(barangDagangan) as GameObject;
 					equipSummon.transform.parent = playerObject.transform;
 				}
@@ -109,8 +109,7 @@ public class equipItem : MonoBehaviour {
 			}
 			if(target.Current.Value as string == value){
 				if(nydusworm.scrJsonModeBannedUpdate){
-					string nilai = nydusworm.strKosongDoang;
-					nydusworm.updateDestroyer(target.Current.Key,nilai);
+					nydusworm.updateDestroyer(target.Current.Key,nydusworm.strKosongDoang);
 				}
 			}
 		};
@@ -128,7 +127,7 @@ public class equipItem : MonoBehaviour {
 		PlayerPrefs.SetString(nydusworm.strPlayerSetting,json);
 		PlayerPrefs.Save();
 	}
-	private void acak_acakJson(bool valueMyX){
+	private void updateJson(bool valueMyX){
 		if(nydusworm.scrEquipItem){
 		}
 		opendeal = false;
@@ -153,9 +152,9 @@ public class equipItem : MonoBehaviour {
 					dict = JsonReader.Deserialize (json) as Dictionary<string, object>;
 					if(nydusworm.scrEquipItem){
 					}
-					joestar = barangDaganganId.statusPlayer [i];
-					if (dict [joestar] as string != nydusworm.strKosongDoang) {
-						buang_value (dict [joestar] as string);
+					entry = barangDaganganId.statusPlayer [i];
+					if (dict [entry] as string != nydusworm.strKosongDoang) {
+						buang_value (dict [entry] as string);
 						if(nydusworm.scrEquipItem){
 						}
 					}
@@ -173,8 +172,7 @@ public class equipItem : MonoBehaviour {
 						}
 						if (target.Current.Key == barangDaganganId.statusPlayer [i]) {
 							if(nydusworm.scrJsonModeBannedUpdate){
-								string nilai = barangDaganganId.name;
-								nydusworm.updateDestroyer(target.Current.Key,nilai);
+								nydusworm.updateDestroyer(target.Current.Key,barangDaganganId.name);
 								break;
 							}
 						}
@@ -190,7 +188,7 @@ public class equipItem : MonoBehaviour {
 			}
 		}
 	}
-	private void madoka_magica_auditEquip(){
+	private void auditEquip(){
 		if(nydusworm.scrEquipItemAuditTombol){
 		}
 		json = PlayerPrefs.GetString (nydusworm.strPlayerSetting);
@@ -199,13 +197,13 @@ public class equipItem : MonoBehaviour {
 		for(int i=0;i<children.Length;i++){
 			if(children[i].GetComponent<eId>()!=null && !children[i].GetComponent<eId>().isGhost){
 				for(int ii=0;ii<children[i].GetComponent<eId>().statusPlayer.Length;ii++){
-					joestar = dict[children[i].GetComponent<eId>().statusPlayer[ii]] as string;
-					if(joestar != children[i].GetComponent<eId>().name){
+					entry = dict[children[i].GetComponent<eId>().statusPlayer[ii]] as string;
+					if(entry != children[i].GetComponent<eId>().name){
 						if(nydusworm.scrEquipItemAuditTombol){
-							josuke = parentOfGame.GetComponentsInChildren<Transform>();
-							for(int iii=0;iii<josuke.Length;iii++){
-								if(josuke[iii].GetComponent<equipItem>()!=null && josuke[iii].GetComponent<equipItem>().barangDaganganId.name == children[i].GetComponent<eId>().name){
-									josuke[iii].GetComponent<equipItem>().setvalueItem(true);
+							buttons = parentOfGame.GetComponentsInChildren<Transform>();
+							for(int iii=0;iii<buttons.Length;iii++){
+								if(buttons[iii].GetComponent<equipItem>()!=null && buttons[iii].GetComponent<equipItem>().barangDaganganId.name == children[i].GetComponent<eId>().name){
+									buttons[iii].GetComponent<equipItem>().setvalueItem(true);
 								}
 							}
 						}
@@ -221,8 +219,8 @@ public class equipItem : MonoBehaviour {
 			valueMy = !valueMy;
 			setvalueItem(valueMy);
 			liatinObjekBarangDagangan(valueMy);
-			acak_acakJson(valueMy);
-			madoka_magica_auditEquip();
+			updateJson(valueMy);
+			auditEquip();
 		}
 	}
 	void OnMouseDown(){
