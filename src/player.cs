@@ -67,7 +67,7 @@ public class player : MonoBehaviour
 		{
 			if (nydusworm.scrFirstStart)
 			{
-				this.pancake();
+				this.waitFirstTap();
 			}
 			if (nydusworm.scrBatFlap)
 			{
@@ -93,7 +93,7 @@ public class player : MonoBehaviour
 		}
 	}
 
-	private IEnumerator castah()
+	private IEnumerator afterDelay()
 	{
 		yield return new WaitForSeconds(nydusworm.playerdelay);
 		this.operation = true;
@@ -103,10 +103,10 @@ public class player : MonoBehaviour
 	public void delay()
 	{
 		this.operation = false;
-		base.StartCoroutine(this.castah());
+		base.StartCoroutine(this.afterDelay());
 	}
 
-	private void pancake()
+	private void waitFirstTap()
 	{
 		if (!this.flap)
 		{
@@ -117,7 +117,7 @@ public class player : MonoBehaviour
 			{
 				if (Input.GetKeyDown(KeyCode.Mouse0))
 				{
-					this.cilekli();
+					this.firstTap();
 				}
 			}
 			else if (Input.touchCount > 0)
@@ -125,13 +125,13 @@ public class player : MonoBehaviour
 				this.playerTouch = Input.GetTouch(0);
 				if (this.playerTouch.phase == TouchPhase.Began)
 				{
-					this.cilekli();
+					this.firstTap();
 				}
 			}
 		}
 	}
 
-	private void cilekli()
+	private void firstTap()
 	{
 		nydusworm.scrEnemyController = true;
 		nydusworm.scrEnemy = nydusworm.scrEnemyController;

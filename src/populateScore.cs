@@ -12,10 +12,10 @@ public class populateScore : MonoBehaviour
 	public TextMesh tm;
 	public byte type;
 	private float posisi;
-	private string cumi;
+	private string label;
 	private Component[] children;
-	private GameObject hahahaa;
-	private float oat;
+	private GameObject farthestMarker;
+	private float storyIndex;
 
 	public populateScore()
 	{
@@ -27,8 +27,8 @@ public class populateScore : MonoBehaviour
 		{
 			if (this.tm != null)
 			{
-				this.cumi = this.tm.text;
-				this.tm.text = this.cumi + " " + this.score;
+				this.label = this.tm.text;
+				this.tm.text = this.label + " " + this.score;
 			}
 		}
 	}
@@ -62,20 +62,20 @@ public class populateScore : MonoBehaviour
 					if (this.posisi == 0f)
 					{
 						this.posisi = this.children[i].gameObject.transform.localPosition.x;
-						this.hahahaa = this.children[i].gameObject;
+						this.farthestMarker = this.children[i].gameObject;
 					}
 					if (this.posisi < this.children[i].gameObject.transform.localPosition.x)
 					{
-						this.hahahaa = this.children[i].gameObject;
+						this.farthestMarker = this.children[i].gameObject;
 						this.posisi = this.children[i].gameObject.transform.localPosition.x;
 					}
 				}
 			}
-			UnityEngine.Object.Destroy(this.hahahaa);
+			UnityEngine.Object.Destroy(this.farthestMarker);
 			this.score++;
 			if (this.tm != null)
 			{
-				this.tm.text = this.cumi + " " + this.score;
+				this.tm.text = this.label + " " + this.score;
 			}
 			if (nydusworm.scrStoryScore)
 			{
@@ -86,14 +86,14 @@ public class populateScore : MonoBehaviour
 
 	private void hideMode()
 	{
-		this.oat = nydusworm.cekScore(this.score);
-		if (this.oat != -1f)
+		this.storyIndex = nydusworm.cekScore(this.score);
+		if (this.storyIndex != -1f)
 		{
 			if (this.scene != null)
 			{
-				if (this.oat < (float)this.scene.Length)
+				if (this.storyIndex < this.scene.Length)
 				{
-					if (this.scene[(int)this.oat] != null)
+					if (this.scene[(int)this.storyIndex] != null)
 					{
 						if (this.player != null)
 						{
@@ -104,10 +104,10 @@ public class populateScore : MonoBehaviour
 							this.respawn.active = false;
 						}
 						this.type = nydusworm.tpDestroyer;
-						this.scene[(int)this.oat].active = true;
-						if (this.scene[(int)this.oat].GetComponent<storyMode>() != null)
+						this.scene[(int)this.storyIndex].active = true;
+						if (this.scene[(int)this.storyIndex].GetComponent<storyMode>() != null)
 						{
-							this.scene[(int)this.oat].GetComponent<storyMode>().reset();
+							this.scene[(int)this.storyIndex].GetComponent<storyMode>().reset();
 						}
 					}
 				}
@@ -115,19 +115,19 @@ public class populateScore : MonoBehaviour
 		}
 	}
 
-	private IEnumerator castah()
+	private IEnumerator afterDelay()
 	{
 		yield return new WaitForSeconds(nydusworm.playerdelay);
-		this.scene[(int)this.oat].active = true;
-		if (this.scene[(int)this.oat].GetComponent<storyMode>() != null)
+		this.scene[(int)this.storyIndex].active = true;
+		if (this.scene[(int)this.storyIndex].GetComponent<storyMode>() != null)
 		{
-			this.scene[(int)this.oat].GetComponent<storyMode>().reset();
+			this.scene[(int)this.storyIndex].GetComponent<storyMode>().reset();
 		}
 		yield break;
 	}
 
 	public void delay()
 	{
-		base.StartCoroutine(this.castah());
+		base.StartCoroutine(this.afterDelay());
 	}
 }

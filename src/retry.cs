@@ -19,7 +19,7 @@ public class retry : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-		if (nydusworm.scrRetry && this.type == 0)
+		if (nydusworm.scrRetry && this.type == nydusworm.tpDefault)
 		{
 			this.retryC();
 		}

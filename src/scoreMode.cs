@@ -17,13 +17,13 @@ public class scoreMode : MonoBehaviour
 	public GameObject publisherScore;
 	private int score;
 	public int harga;
-	private scoreMode scorelel;
+	private scoreMode scoreSource;
 	private TextMesh tm;
 	public TextMesh textMesh_harga;
-	private killerQueen publisherScoremy;
+	private killerQueen scorePublisher;
 	public GameObject generateTheBoss;
-	private generateObject generateTheBossTrueStory;
-	private int umiDuh;
+	private generateObject bossGenerator;
+	private int storyCounter;
 	private Dictionary<string, object> dict;
 	private Dictionary<string, object>.Enumerator target;
 	private string json;
@@ -43,18 +43,18 @@ public class scoreMode : MonoBehaviour
 			}
 			if (this.type == nydusworm.tpSaveScore)
 			{
-				this.scorelel = this.scoreObject.GetComponent<scoreMode>();
+				this.scoreSource = this.scoreObject.GetComponent<scoreMode>();
 			}
 			if (this.type == nydusworm.tpCollectScore)
 			{
 				this.tm = this.scoreObject.GetComponent<TextMesh>();
 				this.tm.text = this.score.ToString();
-				this.publisherScoremy = this.publisherScore.GetComponent<killerQueen>();
+				this.scorePublisher = this.publisherScore.GetComponent<killerQueen>();
 				if (nydusworm.scrBossMonster)
 				{
 					try
 					{
-						this.generateTheBossTrueStory = this.generateTheBoss.GetComponent<generateObject>();
+						this.bossGenerator = this.generateTheBoss.GetComponent<generateObject>();
 					}
 					catch (Exception)
 					{
@@ -195,7 +195,7 @@ public class scoreMode : MonoBehaviour
 
 	private void showScore()
 	{
-		Debug.Log("score " + this.scorelel.score);
+		Debug.Log("score " + this.scoreSource.score);
 	}
 
 	private void OnCollisionEnter2D(Collision2D coll)
@@ -207,18 +207,18 @@ public class scoreMode : MonoBehaviour
 				if (coll.gameObject.tag == nydusworm.strScore)
 				{
 					this.score++;
-					this.umiDuh++;
+					this.storyCounter++;
 					if (nydusworm.scrIntervalStory)
 					{
 						if (nydusworm.scrBossMonster || nydusworm.scrNoBossMonster)
 						{
-							int remainder = this.umiDuh % Convert.ToInt32(nydusworm.intervalStory);
+							int remainder = this.storyCounter % Convert.ToInt32(nydusworm.intervalStory);
 							if (remainder == 0)
 							{
 								if (nydusworm.scrBossMonster)
 								{
-									this.generateTheBossTrueStory.BossTime();
-									this.umiDuh = 0;
+									this.bossGenerator.BossTime();
+									this.storyCounter = 0;
 								}
 								if (nydusworm.scrNoBossMonster)
 								{
@@ -236,9 +236,9 @@ public class scoreMode : MonoBehaviour
 					{
 						this.tm.text = this.score.ToString();
 					}
-					if (this.publisherScoremy != null)
+					if (this.scorePublisher != null)
 					{
-						this.publisherScoremy.scoremy = this.score.ToString();
+						this.scorePublisher.scoremy = this.score.ToString();
 					}
 				}
 			}

@@ -8,7 +8,7 @@ public class scrollMode : MonoBehaviour
 	private Vector3 vert;
 	private float lel;
 	public byte type;
-	private float possKK;
+	private float lastY;
 	private bool isScrolling;
 	[HideInInspector]
 	public float penjumlahan;
@@ -27,7 +27,7 @@ public class scrollMode : MonoBehaviour
 	{
 		if (nydusworm.scrScroll)
 		{
-			this.Brando();
+			this.trackPointer();
 		}
 	}
 
@@ -39,11 +39,11 @@ public class scrollMode : MonoBehaviour
 		}
 	}
 
-	private void Brando()
+	private void trackPointer()
 	{
 		if (this.type == nydusworm.tpObjekPenggeser)
 		{
-			if (base.gameObject.transform.localPosition.y == this.possKK)
+			if (base.gameObject.transform.localPosition.y == this.lastY)
 			{
 				this.penjumlahan = 0f;
 				this.isScrolling = false;
@@ -53,17 +53,17 @@ public class scrollMode : MonoBehaviour
 				this.isScrolling = true;
 				if (nydusworm.scrScroll)
 				{
-					if (base.gameObject.transform.localPosition.y > this.possKK)
+					if (base.gameObject.transform.localPosition.y > this.lastY)
 					{
 						this.penjumlahan = 1f;
 					}
-					else if (base.gameObject.transform.localPosition.y < this.possKK)
+					else if (base.gameObject.transform.localPosition.y < this.lastY)
 					{
 						this.penjumlahan = -1f;
 					}
 				}
 			}
-			this.possKK = base.gameObject.transform.localPosition.y;
+			this.lastY = base.gameObject.transform.localPosition.y;
 		}
 	}
 

@@ -20,7 +20,7 @@ public class gameOverMode : MonoBehaviour {
 			if(gameovertext != null){
 				gameovertext.active = true;
 				if(nydusworm.scrSaveHighScore){
-					BloodyStorm();
+					saveHighScore();
 				}
 				if(nydusworm.scrScoreView){
 					showScore();
@@ -31,7 +31,7 @@ public class gameOverMode : MonoBehaviour {
 			}
 		}
 	}
-	private void BloodyStorm(){
+	private void saveHighScore(){
 		if(nydusworm.scrSaveHighScore){
 			
 		}

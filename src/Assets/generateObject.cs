@@ -11,21 +11,21 @@ public class generateObject : MonoBehaviour {
 	public bool bossTime;
 	private int bossNumber;
 	//random enemy
-	private int randomTerror;
+	private int randomIndex;
 	private bool timeToDie;
-	private float kelez;
-	private Vector3 cumi;
+	private float z;
+	private Vector3 position;
 	private Transform initparent;
-	private Component[] cx;
-	private GameObject gbb;
-	private GameObject geje;
+	private Component[] children;
+	private GameObject spawned;
+	private GameObject parent;
 	private GameObject gb2b;
 	void Start () {
 		if(nydusworm.scrinitialEnemyGenerator){
 			try{
-				randomTerror = Random.Range(0,enemyCaster.Length);
-				gbb = GameObject.Instantiate(enemyCaster[randomTerror]) as GameObject;
-				gbb.transform.localPosition = initialEnemyGenerator.transform.localPosition;
+				randomIndex = Random.Range(0,enemyCaster.Length);
+				spawned = GameObject.Instantiate(enemyCaster[randomIndex]) as GameObject;
+				spawned.transform.localPosition = initialEnemyGenerator.transform.localPosition;
 			}catch(System.Exception e){
 				
 			}
@@ -40,18 +40,18 @@ public class generateObject : MonoBehaviour {
 		if(nydusworm.scrBossMonster){
 		}
 	}
-	public void generateInTheClub(GameObject lol){
+	public void generateAt(GameObject spot){
 		if(nydusworm.scrBossMonsterLimitAttack){
 		}
-		geje = lol.transform.parent.gameObject;
-		lol.transform.parent = null;
-		randomTerror = Random.Range(0,enemyCaster.Length);
-		gbb = GameObject.Instantiate(enemyCaster[randomTerror]) as GameObject;
+		parent = spot.transform.parent.gameObject;
+		spot.transform.parent = null;
+		randomIndex = Random.Range(0,enemyCaster.Length);
+		spawned = GameObject.Instantiate(enemyCaster[randomIndex]) as GameObject;
 		//tempatin enemy ke tempat diri
 		if(nydusworm.scrBossMonsterAttackRandom){
 		}
-		gbb.transform.localPosition = lol.transform.localPosition;
-		lol.transform.parent = geje.transform;
+		spawned.transform.localPosition = spot.transform.localPosition;
+		spot.transform.parent = parent.transform;
 	}
 	void OnCollisionEnter2D(Collision2D coll){
 		if(nydusworm.scrEnemyGeneratorMKIII && type==nydusworm.tpEnemyGeneratorMKII){
@@ -60,19 +60,19 @@ public class generateObject : MonoBehaviour {
 					Debug.Log("coll.gameObject.name "+coll.gameObject.name);
 				}
 				try {					
-					cx = coll.gameObject.transform.parent.gameObject.GetComponentsInChildren<Transform>();
-					for(int i=0;i<cx.Length;i++){
-						if(cx[i].tag == nydusworm.strEnemyGenerator){
-								randomTerror = Random.Range(0,backgroundGame.Length);
-								gbb = GameObject.Instantiate(backgroundGame[randomTerror]) as GameObject;
-								kelez = gbb.transform.localPosition.z;
-								initparent = cx[i].transform.parent;
-								cx[i].transform.parent = null;
-								gbb.transform.localPosition = cx[i].transform.localPosition;
-								cumi = gbb.transform.localPosition;
-								cumi.z = kelez;
-								gbb.transform.localPosition = cumi;
-								cx[i].transform.parent = initparent;
+					children = coll.gameObject.transform.parent.gameObject.GetComponentsInChildren<Transform>();
+					for(int i=0;i<children.Length;i++){
+						if(children[i].tag == nydusworm.strEnemyGenerator){
+								randomIndex = Random.Range(0,backgroundGame.Length);
+								spawned = GameObject.Instantiate(backgroundGame[randomIndex]) as GameObject;
+								z = spawned.transform.localPosition.z;
+								initparent = children[i].transform.parent;
+								children[i].transform.parent = null;
+								spawned.transform.localPosition = children[i].transform.localPosition;
+								position = spawned.transform.localPosition;
+								position.z = z;
+								spawned.transform.localPosition = position;
+								children[i].transform.parent = initparent;
 								break;
 							}
 						}
@@ -82,14 +82,14 @@ public class generateObject : MonoBehaviour {
 			}else{
 				if(nydusworm.scrEnemyGeneratorMKIII){
 				}
-				cx = coll.gameObject.transform.parent.gameObject.GetComponentsInChildren<Transform>();
-				for(int i=0;i<cx.Length;i++){
-					if(cx[i].tag == nydusworm.strEnemyGenerator){
+				children = coll.gameObject.transform.parent.gameObject.GetComponentsInChildren<Transform>();
+				for(int i=0;i<children.Length;i++){
+					if(children[i].tag == nydusworm.strEnemyGenerator){
 						timeToDie = false;
-						initparent = cx[i].transform.parent;
-						cx[i].transform.parent = null;
+						initparent = children[i].transform.parent;
+						children[i].transform.parent = null;
 						if(nydusworm.scrEnemyGeneratorMKIII){
-							randomTerror = Random.Range(0,enemyCaster.Length);
+							randomIndex = Random.Range(0,enemyCaster.Length);
 						}
 						if(nydusworm.scrBossMonster){
 							timeToDie = bossTime;
@@ -97,13 +97,13 @@ public class generateObject : MonoBehaviour {
 						if(timeToDie){
 							if(nydusworm.scrBossMonster){
 							}
-							gbb = GameObject.Instantiate(bossMonster[bossNumber]) as GameObject;
+							spawned = GameObject.Instantiate(bossMonster[bossNumber]) as GameObject;
 							if(nydusworm.scrBossMonsterLimitAttack){
 								try{
 									if(nydusworm.scrBossMonsterLimitAttackError){
 										Debug.Log(string.Empty);
 									}else{
-										gbb.GetComponent<monsterAttack>().attackLimit = 2;	
+										spawned.GetComponent<monsterAttack>().attackLimit = 2;	
 									}									
 								}catch(System.Exception e){
 									
@@ -111,23 +111,23 @@ public class generateObject : MonoBehaviour {
 							}
 							bossTime = false;
 						}else{
-							gbb = GameObject.Instantiate(enemyCaster[randomTerror]) as GameObject;
+							spawned = GameObject.Instantiate(enemyCaster[randomIndex]) as GameObject;
 						}
-						gbb.transform.localPosition = cx[i].transform.localPosition;
-						cx[i].transform.parent = initparent;
+						spawned.transform.localPosition = children[i].transform.localPosition;
+						children[i].transform.parent = initparent;
 						if(nydusworm.scrBossMonsterLimitAttack){
 						}
 						if(nydusworm.scrBossMonster && timeToDie){
 							try{
 								if(nydusworm.scrPosisiBossMonsterError){
 								}
-								gbb.GetComponent<stalker>().enabled = true;									
+								spawned.GetComponent<stalker>().enabled = true;									
 							}catch(System.Exception e){
 								
 							}
 						}
 						if(nydusworm.scrEnemyGeneratorMKIII){
-							cx[i].active = false;
+							children[i].active = false;
 							coll.gameObject.active = false;
 						}
 						break;

@@ -3,9 +3,9 @@ using UnityEngine;
 public class enemygenerator : MonoBehaviour {
 	public byte type;
 	public GameObject[] enemyCaster;
-	private GameObject gbb;
+	private GameObject spawned;
 	public void respawn(){
-		gbb = Instantiate(enemyCaster[Random.Range(0,enemyCaster.Length)]) as GameObject;
-		gbb.transform.localPosition = gameObject.transform.position;
+		spawned = Instantiate(enemyCaster[Random.Range(0,enemyCaster.Length)]) as GameObject;
+		spawned.transform.localPosition = gameObject.transform.position;
 	}
 }

@@ -18,7 +18,7 @@ public class killerQueen : MonoBehaviour {
 	public	GameObject GameOverPosisi;
 	public	float kenaikan;
 	Vector3 xdrive,intiPoss,intiCameraPoss,intiDestroyPoss,intiAtasPoss,intiBawahPoss,intiGeneratorPoss,intiGameOverPoss,initpauseGP;
-	GameObject pakeAja;
+	GameObject shownGameOver;
 	Component[] children;
 	Quaternion defaultRotation ;
 	Touch playerTouch;
@@ -146,8 +146,8 @@ public class killerQueen : MonoBehaviour {
 				kenaikan = 0;
 				kecepatan = 0;
 			if(nydusworm.scrDeathMode){
-				pakeAja = Instantiate(GameOverText) as GameObject ;
-				pakeAja.transform.localPosition = GameOverPosisi.transform.localPosition;
+				shownGameOver = Instantiate(GameOverText) as GameObject ;
+				shownGameOver.transform.localPosition = GameOverPosisi.transform.localPosition;
 					if(nydusworm.scrScoreModeExtra  && nydusworm.scrScoreModeExtra){
 						if(nydusworm.scrSavingScore){
 							if(PlayerPrefs.HasKey(nydusworm.strHiscore)){
@@ -165,7 +165,7 @@ public class killerQueen : MonoBehaviour {
 									Debug.Log ("strtotalscore "+ PlayerPrefs.GetInt(nydusworm.strtotalscore));}
 							}
 						}
-						nampilinScore(pakeAja,scoremy,hscoremy);
+						nampilinScore(shownGameOver,scoremy,hscoremy);
 					}
 			}
 		}

@@ -12,19 +12,19 @@ public class monsterAttack : MonoBehaviour {
 	
 	[HideInInspector]
 	public bool attackMonster;
-	private int randomTerror;
-	private int randomTerrorImouto;
+	private int randomIndex;
+	private int randomAttack;
 	private stalker parentStalker;
 	private bool attackMonsterAwakening;
-	private GameObject jotaroKujo;
-	private monsterAttack monsterHunter;
-	private destroyObject destroBo;
+	private GameObject attack;
+	private monsterAttack attackSpot;
+	private destroyObject attackDestroyer;
 	public int attackLimit;
 	
 	private int jumlahSeranganTersisa=1;
 	public kotakDialog suaraBoss;
 	public string[] bossNgemeng;
-	private int ahrandom;
+	private int randomDialog;
 	
 	// Use this for initialization
 	void Start () {
@@ -66,7 +66,7 @@ public class monsterAttack : MonoBehaviour {
 		if (nydusworm.scrBossMonsterLimitAttack  && jumlahSeranganTersisa >= attackLimit) {
 			if (nydusworm.scrBossMonsterLimitAttack) {
 				try{
-					enemyGenerator.GetComponent<generateObject>().generateInTheClub(posisiGenerate);	
+					enemyGenerator.GetComponent<generateObject>().generateAt(posisiGenerate);	
 					if (nydusworm.scrBossMonsterAttackRandom) {
 					}
 				}catch{}									
@@ -81,22 +81,22 @@ public class monsterAttack : MonoBehaviour {
 		
 	}
 	
-	private void ngemeng(string lele)
+	private void ngemeng(string dialog)
 	{
 		try{
-			suaraBoss.setAllDialog(lele);	
+			suaraBoss.setAllDialog(dialog);	
 		}catch{}
 	}
 	
 	private string keluarinIsiNgemeng()
 	{
-		string lele = string.Empty;
+		string dialog = string.Empty;
 		try{
-		ahrandom = Random.Range(0,bossNgemeng.Length);
-		lele = bossNgemeng[ahrandom];
+		randomDialog = Random.Range(0,bossNgemeng.Length);
+		dialog = bossNgemeng[randomDialog];
 		}catch{}
 		
-		return lele;
+		return dialog;
 	}
 	
 	private void bossAttackMode(GameObject gb)
@@ -117,24 +117,24 @@ public class monsterAttack : MonoBehaviour {
 		}
 	}
 
-	private void blah()
+	private void spawnAttack()
 	{
 		try{
-   			randomTerror = Random.Range(0,PosisiAttackObject.Length);
+   			randomIndex = Random.Range(0,PosisiAttackObject.Length);
    				
-   			monsterHunter = PosisiAttackObject[randomTerror].GetComponent<monsterAttack>(); 			
-   			randomTerrorImouto = Random.Range(0,monsterHunter.attackObject.Length);   				
+   			attackSpot = PosisiAttackObject[randomIndex].GetComponent<monsterAttack>(); 			
+   			randomAttack = Random.Range(0,attackSpot.attackObject.Length);   				
    			
-   			PosisiAttackObject[randomTerror].transform.parent = null;
+   			PosisiAttackObject[randomIndex].transform.parent = null;
    				
-   			jotaroKujo = Instantiate(monsterHunter.attackObject[randomTerrorImouto]) as GameObject;
-   			jotaroKujo.transform.localPosition = PosisiAttackObject[randomTerror].transform.localPosition;
+   			attack = Instantiate(attackSpot.attackObject[randomAttack]) as GameObject;
+   			attack.transform.localPosition = PosisiAttackObject[randomIndex].transform.localPosition;
    				
    				
    			
    			if (nydusworm.scrBossMonsterAttackMonsterDestroy) {
    			}
-   			PosisiAttackObject[randomTerror].transform.parent = gameObject.transform;
+   			PosisiAttackObject[randomIndex].transform.parent = gameObject.transform;
    		}catch{}
 	}
 	// Update is called once per frame
@@ -178,14 +178,14 @@ public class monsterAttack : MonoBehaviour {
 					
 					try {
 						
-						randomTerror = Random.Range(0, PosisiAttackObject.Length);
+						randomIndex = Random.Range(0, PosisiAttackObject.Length);
 						
 						if (nydusworm.scrBossMonsterAttack) {
 						}
 						
 						if (nydusworm.scrBossMonsterAttackRandom) {
 							try {
-								randomTerror = Random.Range(0, PosisiAttackObject.Length);
+								randomIndex = Random.Range(0, PosisiAttackObject.Length);
 								
 								
 								if (nydusworm.scrBossMonsterAttackRandom) {
@@ -193,40 +193,40 @@ public class monsterAttack : MonoBehaviour {
 								
 							
 								
-								monsterHunter = PosisiAttackObject[randomTerror].GetComponent<monsterAttack>();
-								randomTerrorImouto = Random.Range(0, monsterHunter.attackObject.Length);
+								attackSpot = PosisiAttackObject[randomIndex].GetComponent<monsterAttack>();
+								randomAttack = Random.Range(0, attackSpot.attackObject.Length);
 								if (nydusworm.scrBossMonsterAttackRandom) {
 								}
 								
 								
-								PosisiAttackObject[randomTerror].transform.parent = null;
+								PosisiAttackObject[randomIndex].transform.parent = null;
 								
-								jotaroKujo = Instantiate(monsterHunter.attackObject[randomTerrorImouto]) as GameObject;
-								jotaroKujo.transform.localPosition = PosisiAttackObject[randomTerror].transform.localPosition;
+								attack = Instantiate(attackSpot.attackObject[randomAttack]) as GameObject;
+								attack.transform.localPosition = PosisiAttackObject[randomIndex].transform.localPosition;
 								
 								
 								
 								if (nydusworm.scrBossMonsterAttackMonsterDestroy) {
 									try{
 									
-									destroBo = jotaroKujo.GetComponent<destroyObject>();
+									attackDestroyer = attack.GetComponent<destroyObject>();
 									
-									if(destroBo.type == nydusworm.tpEnemyBossAttack)
+									if(attackDestroyer.type == nydusworm.tpEnemyBossAttack)
 									{
 										if (nydusworm.scrBossMonsterAttackRandom) {
 										}
 										try{	
-											jotaroKujo.GetComponent<eId>().boss = gameObject;
+											attack.GetComponent<eId>().boss = gameObject;
 										}catch{}
-										bossAttackMode(jotaroKujo);
+										bossAttackMode(attack);
 									}
 									else
 									{
 										if (nydusworm.scrBossMonsterAttackRandom) {
 										}
 										
-										jotaroKujo.transform.parent = gameObject.transform;
-										bossAttackMode(jotaroKujo);
+										attack.transform.parent = gameObject.transform;
+										bossAttackMode(attack);
 									
 									}
 									
@@ -236,9 +236,9 @@ public class monsterAttack : MonoBehaviour {
 								}
 								
 								
-								PosisiAttackObject[randomTerror].transform.parent = gameObject.transform;
+								PosisiAttackObject[randomIndex].transform.parent = gameObject.transform;
 								if (nydusworm.scrPosisiBossDialog) {
-									Debug.Log("BOSS : GUE LAGI NYERANG " + PosisiAttackObject[randomTerror].name);
+									Debug.Log("BOSS : GUE LAGI NYERANG " + PosisiAttackObject[randomIndex].name);
 								}
 							} catch {
 
@@ -248,15 +248,15 @@ public class monsterAttack : MonoBehaviour {
 							
 							PosisiAttackObject[0].transform.parent = null;
 							
-							jotaroKujo = Instantiate(attackObject[0]) as GameObject;
-							jotaroKujo.transform.localPosition = PosisiAttackObject[0].transform.localPosition;
+							attack = Instantiate(attackObject[0]) as GameObject;
+							attack.transform.localPosition = PosisiAttackObject[0].transform.localPosition;
 							
 							if (nydusworm.scrBossMonsterAttackMonsterDestroy) {
-								bossAttackMode(jotaroKujo);
+								bossAttackMode(attack);
 								try{
-								jotaroKujo.GetComponent<eId>().boss = gameObject;
+								attack.GetComponent<eId>().boss = gameObject;
 								if (nydusworm.scrBossMonsterAttackMonsterDestroy) {
-									Debug.Log("ISI BOSS " + jotaroKujo.GetComponent<eId>().boss.name);
+									Debug.Log("ISI BOSS " + attack.GetComponent<eId>().boss.name);
 								}
 								}catch{}
 							}
@@ -272,13 +272,13 @@ public class monsterAttack : MonoBehaviour {
 								
 								PosisiAttackObject[r].transform.parent = null;
 								
-								jotaroKujo = Instantiate(attackObject[q]) as GameObject;
-								jotaroKujo.transform.localPosition = PosisiAttackObject[r].transform.localPosition;
+								attack = Instantiate(attackObject[q]) as GameObject;
+								attack.transform.localPosition = PosisiAttackObject[r].transform.localPosition;
 								
-								jotaroKujo.transform.parent = gameObject.transform;
+								attack.transform.parent = gameObject.transform;
 								
 								if (nydusworm.scrBossMonsterAttackMonsterDestroy) {
-									bossAttackMode(jotaroKujo);
+									bossAttackMode(attack);
 								}
 								
 								
